@@ -1,0 +1,10 @@
+namespace ASP {
+    using System.Web;
+    using System.Web.SessionState;
+    
+    
+    public class global_asax : System.Web.HttpApplication {
+        public global_asax() {
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Data.SqlClient;
+using CBLib;
+using GARTEVIO.AP4.PRINT;
+
+namespace WelsaRix.AP4
+{
+    public partial class fxPreviewInbox : System.Web.UI.Page
+    {
+        /// <summary>
+        /// Raised when a file cannot be printed.
+        /// </summary>
+        public class PrintFileException : ApplicationException
+        {
+            public PrintFileException(string message) : base(message)
+            {
+            }
+        }
+    }
+}
