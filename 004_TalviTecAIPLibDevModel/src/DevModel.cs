@@ -229,13 +229,13 @@ namespace TalviTec.AIP.Lib.DevModel {
     public enum Format {
         
         [System.Xml.Serialization.XmlEnumAttribute("TIFF/Single")]
-        TIFFSingle,
+        Tiff_Single,
         
         [System.Xml.Serialization.XmlEnumAttribute("TIFF/Multi")]
-        TIFFMulti,
+        Tiff_Multi,
         
         [System.Xml.Serialization.XmlEnumAttribute("TIFF/FX")]
-        TIFFFX,
+        TiffFX,
         
         JFIF,
         

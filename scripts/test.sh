@@ -1,0 +1,18 @@
+#!/bin/bash
+# Builds the solution and runs the xunit tests under Mono; ends with "N passed, N failed".
+set -e
+cd "$(dirname "$0")/.."
+export MONO_IOMAP=all
+dotnet build BackEnd.slnx -nologo -v q
+out=tests/BackEnd.Tests/bin/Debug/net48
+set +e
+mono "$out/runner/xunit.console.exe" "$out/BackEnd.Tests.dll" -noshadow -xml /tmp/backend-tests.xml "$@"
+rc=$?
+set -e
+python3 - <<'PY'
+import xml.etree.ElementTree as ET
+a = ET.parse('/tmp/backend-tests.xml').getroot().find('assembly')
+total, failed = int(a.get('total')), int(a.get('failed')) + int(a.get('errors', 0))
+print('%d passed, %d failed' % (total - failed - int(a.get('skipped')), failed))
+PY
+exit $rc
