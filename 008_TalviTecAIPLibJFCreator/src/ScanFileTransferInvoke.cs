@@ -339,12 +339,11 @@ namespace TalviTec.AIP.Lib.JFCreator {
     }
 
     private string getTemplateString() {
-      // Checks go from newest to oldest, so the first match wins. For example, 3.0.8 is below
-      // 3.0.9 but at least 3.0.4, so it gets the 3.0.4–3.0.6 template.
+      // Checks go from newest to oldest, so the first match wins.
       if (this.sjfi >= SJFI_3_0_11) {
         return Properties.Resources.ScanFileTransferInvoke3_0_11;
       }
-      if (this.sjfi >= SJFI_309) {
+      if (this.sjfi >= SJFI_307) {
         return Properties.Resources.ScanFileTransferInvoke3_0_7_3_0_9;
       }
       if (this.sjfi >= SJFI_304) {

@@ -226,13 +226,12 @@ namespace TalviTec.AIP.Lib.JFCreator
 		private string getTemplateString()
 		{
 			// Checked from the newest level down, so each level gets the first template whose
-			// lower bound it meets; 3.0.7 and 3.0.8 fall to the 3.0.4–3.0.6 resource even though
-			// another resource name mentions 3.0.7.
+			// lower bound it meets.
 			if (sjfi >= SJFI_3_0_11)
 			{
 				return Resources.ScanInvokeSwA3_0_11;
 			}
-			else if (sjfi >= SJFI_309)
+			else if (sjfi >= SJFI_307)
 			{
 				return Resources.ScanInvokeSwA3_0_7_3_0_9;
 			}
