@@ -25,7 +25,7 @@ namespace AuthenticationAgent
 		/// The list file is found relative to the directory of the executing assembly's code base,
 		/// one level up under App_Data.
 		/// </summary>
-		public RealmManager() : base(Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase) + dataPath)
+		public RealmManager() : base(Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath) + dataPath)
 		{
 		}
 		

@@ -16,7 +16,7 @@ namespace AuthenticationAgent
 		///Xpath式定数
 		private const string searchUserXpathExp = "//usi:UserInformation/usi:UserID" ;
 
-		public UserInfoManager () : base(Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase) + dataPath)
+		public UserInfoManager () : base(Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath) + dataPath)
 		{
 		}
 
