@@ -1,9 +1,10 @@
 #!/bin/bash
-# Builds the solution and runs the xunit tests under Mono; ends with "N passed, N failed".
+# Builds and starts the program (scripts/start.sh), then runs the xunit tests under Mono;
+# ends with "N passed, N failed".
 set -e
 cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
-dotnet build BackEnd.slnx -nologo -v q
+bash scripts/start.sh
 out=tests/BackEnd.Tests/bin/Debug/net48
 set +e
 mono "$out/runner/xunit.console.exe" "$out/BackEnd.Tests.dll" -noshadow -xml /tmp/backend-tests.xml "$@"

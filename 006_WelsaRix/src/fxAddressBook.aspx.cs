@@ -588,11 +588,11 @@ public partial class fxAddressBook : System.Web.UI.Page, System.Web.SessionState
     {
         Sender sender = Session["sender"] as Sender;
         recipients.Clear();
-        GARTEVIO.Exchange.EWS exchEws = new GARTEVIO.Exchange.EWS(Session["ExchangeAddr"].ToString(), Session["ExDomain"].ToString(), sender.SenderUN, sender.SenderPWD);
-        exchEws.Connect();
-        List<GARTEVIO.Exchange.EWSContact> contacts = new List<GARTEVIO.Exchange.EWSContact>();
-        contacts = exchEws.GetContacts(false);
-        foreach (GARTEVIO.Exchange.EWSContact exContact in contacts)
+        ExchangeWS.EWS exchEws = new ExchangeWS.EWS(Session["ExchangeAddr"].ToString(), Session["ExDomain"].ToString(), sender.SenderUN, sender.SenderPWD);
+        exchEws.TestConnection();
+        List<ExchangeWS.EWSContact> contacts = new List<ExchangeWS.EWSContact>();
+        contacts = exchEws.GetFolderContacts(exchEws.GetUserCFolder()[0].FolderID, false);
+        foreach (ExchangeWS.EWSContact exContact in contacts)
         {
             FXRecipient r = new FXRecipient();
             r.IsRaw = false;
