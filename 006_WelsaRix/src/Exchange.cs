@@ -1,4 +1,5 @@
 using System;
+using TalviTec.AIP.Solution.WelsaRix.AP4.Print;
 using System.Collections.Generic;
 using System.Text;
 using System.Net;

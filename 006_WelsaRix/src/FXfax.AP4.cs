@@ -4,7 +4,7 @@ using System.Xml;
 using System.Collections.Generic;
 using System.Web;
 
-using FXAPI;
+using WelsaRix.AP4.LORVALIN;
 using FXDIS;
 using TalviTec.AIP.Solution.WelsaRix.AP4.Print;
 
@@ -22,7 +22,7 @@ public class FXFax
     {
         string BroadcastMsgNo = string.Empty, Status = string.Empty;
 
-        wfApi _wfApi = new FXAPI.wfApi();
+        wfApi _wfApi = new wfApi();
         string messageDetails = _wfApi.GetMessageDetails(msgID);
 
         // A reply that does not open with "<" is taken to have one leading character before the

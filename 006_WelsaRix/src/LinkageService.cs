@@ -1,5 +1,6 @@
 using TalviTec.SwA;
 using System;
+using TalviTec.AIP.Solution.WelsaRix.AP4.Print;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -11,8 +11,8 @@ using System.Data.SqlClient;
 using System.Security.Cryptography;
 using System.Collections.Generic;
 using System.Configuration;
-using GARTEVIO.DAO;
-using GARTEVIO.AP4.IAP4;
+using TalviTec.AIP.Solution.WelsaRix.AP4.Print;
+using TalviTec.AIP.Solution.WelsaRix.AP4.Print;
 
 public partial class fxAddressBook : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {

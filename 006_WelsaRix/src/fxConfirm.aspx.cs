@@ -9,8 +9,8 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Collections.Generic;
-using GARTEVIO.DAO;
-using GARTEVIO.AP4.IAP4;
+using TalviTec.AIP.Solution.WelsaRix.AP4.Print;
+using TalviTec.AIP.Solution.WelsaRix.AP4.Print;
 
 public partial class fxConfirm : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {

@@ -1,4 +1,5 @@
 using System;
+using TalviTec.AIP.Solution.WelsaRix.AP4.Print;
 using System.Web;
 using System.Web.Security;
 using System.Web.UI;

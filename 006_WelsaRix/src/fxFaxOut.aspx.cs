@@ -8,7 +8,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using GARTEVIO.AP4.IAP4;
+using TalviTec.AIP.Solution.WelsaRix.AP4.Print;
 
 public partial class fxFaxOut : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {

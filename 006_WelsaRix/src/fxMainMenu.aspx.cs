@@ -1,4 +1,5 @@
 using System;
+using TalviTec.AIP.Solution.WelsaRix.AP4.Print;
 using System.Web;
 using System.Web.Security;
 using System.Web.UI;
@@ -22,7 +23,7 @@ public partial class fxMainMenu : System.Web.UI.Page
     /// Runs on every request, so the error label is cleared and the recipient button recounted on
     /// each postback; sender fields are filled only on first load so typed edits survive.
     /// </summary>
-    protected void Page_Load(object sender, EventArgs e)
+    protected void Page_Load(object source, EventArgs e)
     {
         logger = new Log(this.Server.MapPath(""));
 

@@ -1,5 +1,6 @@
 using WelsaRix.AP4;
 using System;
+using TalviTec.AIP.Solution.WelsaRix.AP4.Print;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;

@@ -1,4 +1,5 @@
 using System;
+using TalviTec.AIP.Solution.WelsaRix.AP4.Print;
 using System.Data;
 using System.Configuration;
 using System.Collections.Generic;
@@ -53,7 +54,7 @@ public class Login : System.Web.UI.Page, System.Web.SessionState.IRequiresSessio
         else
         {
             Int64 userID = 0;
-            FXAPI.wfApi objFXAPI = new FXAPI.wfApi();
+            WelsaRix.AP4.LORVALIN.wfApi objFXAPI = new WelsaRix.AP4.LORVALIN.wfApi();
             userID = objFXAPI.AuthenticateUser(txtUN.Text.Trim(), txtPwd.Text.Trim());
 
             if (userID > 4)

@@ -1,6 +1,7 @@
 namespace WelsaRix.AP4
 {
     using System;
+    using TalviTec.AIP.Solution.WelsaRix.AP4.Print;
     using System.Collections.Generic;
     using System.Configuration;
     using System.Data;

@@ -1,7 +1,7 @@
 using System;
 using System.Data.SqlClient;
-using CBLib;
-using GARTEVIO.AP4.PRINT;
+
+using GARTEVIO.AP4.Print;
 
 namespace WelsaRix.AP4
 {

@@ -14,8 +14,7 @@ namespace WelsaRix.AP4
     using System.Data.SqlTypes;
     using System.IO;
     using System.Diagnostics;
-    using CBLib;
-    using GARTEVIO.AP4.PRINT;
+    using GARTEVIO.AP4.Print;
 
     public partial class fxPreviewInbox : System.Web.UI.Page
     {

@@ -24,4 +24,124 @@ namespace WelsaRix.AP4.LORVALIN
 
     [System.CodeDom.Compiler.GeneratedCode("System.Web.Services", "4.0.30319.18408")]
     public delegate void CancelMessageCompletedEventHandler(object sender, CancelMessageCompletedEventArgs e);
+
+    [System.CodeDom.Compiler.GeneratedCode("System.Web.Services", "4.0.30319.18408")]
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.ComponentModel.DesignerCategory("code")]
+    public partial class ActivateUserCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs
+    {
+        private object[] results;
+
+        internal ActivateUserCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState)
+            : base(exception, cancelled, userState)
+        {
+            this.results = results;
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCode("System.Web.Services", "4.0.30319.18408")]
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.ComponentModel.DesignerCategory("code")]
+    public partial class ActivateUsersCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs
+    {
+        private object[] results;
+
+        internal ActivateUsersCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState)
+            : base(exception, cancelled, userState)
+        {
+            this.results = results;
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCode("System.Web.Services", "4.0.30319.18408")]
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.ComponentModel.DesignerCategory("code")]
+    public partial class AssignMessageCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs
+    {
+        private object[] results;
+
+        internal AssignMessageCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState)
+            : base(exception, cancelled, userState)
+        {
+            this.results = results;
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCode("System.Web.Services", "4.0.30319.18408")]
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.ComponentModel.DesignerCategory("code")]
+    public partial class AuthenticateUserCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs
+    {
+        private object[] results;
+
+        internal AuthenticateUserCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState)
+            : base(exception, cancelled, userState)
+        {
+            this.results = results;
+        }
+
+        public long Result
+        {
+            get
+            {
+                this.RaiseExceptionIfNecessary();
+                return ((long)(this.results[0]));
+            }
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCode("System.Web.Services", "4.0.30319.18408")]
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.ComponentModel.DesignerCategory("code")]
+    public partial class CancelMessageCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs
+    {
+        private object[] results;
+
+        internal CancelMessageCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState)
+            : base(exception, cancelled, userState)
+        {
+            this.results = results;
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCode("System.Web.Services", "4.0.30319.18408")]
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.ComponentModel.DesignerCategory("code")]
+    [System.Web.Services.WebServiceBinding(Name = "wfApiSoap", Namespace = "http://welsarixserver/services/")]
+    public partial class wfApi : System.Web.Services.Protocols.SoapHttpClientProtocol
+    {
+        public wfApi()
+        {
+            this.Url = System.Configuration.ConfigurationManager.AppSettings["WelsaRix.AP4.LORVALIN.wfApi"];
+        }
+
+        [System.Web.Services.Protocols.SoapDocumentMethod("http://welsarixserver/services/AuthenticateUser", RequestNamespace = "http://welsarixserver/services/", ResponseNamespace = "http://welsarixserver/services/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public long AuthenticateUser(string user, string password)
+        {
+            object[] results = this.Invoke("AuthenticateUser", new object[] {
+                        user,
+                        password});
+            return ((long)(results[0]));
+        }
+
+        [System.Web.Services.Protocols.SoapDocumentMethod("http://welsarixserver/services/GetMessageDetails", RequestNamespace = "http://welsarixserver/services/", ResponseNamespace = "http://welsarixserver/services/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public string GetMessageDetails(string msgID)
+        {
+            object[] results = this.Invoke("GetMessageDetails", new object[] {
+                        msgID});
+            return ((string)(results[0]));
+        }
+
+        [System.Web.Services.Protocols.SoapDocumentMethod("http://welsarixserver/services/DownloadMessageByte", RequestNamespace = "http://welsarixserver/services/", ResponseNamespace = "http://welsarixserver/services/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public string DownloadMessageByte(string msgID, int docIndex, string fileType, int pageNo, [System.Xml.Serialization.XmlElement(DataType = "base64Binary")] out byte[] fileBytes)
+        {
+            object[] results = this.Invoke("DownloadMessageByte", new object[] {
+                        msgID,
+                        docIndex,
+                        fileType,
+                        pageNo});
+            fileBytes = ((byte[])(results[1]));
+            return ((string)(results[0]));
+        }
+    }
 }

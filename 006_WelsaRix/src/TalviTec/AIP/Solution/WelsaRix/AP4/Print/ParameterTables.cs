@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using TalviTec.AIP.Lib.JFCreator;
-using TalviTec.AIP.Solution.WelsaRix.AP4.Print.Resources;
+using Resources;
 
 namespace TalviTec.AIP.Solution.WelsaRix.AP4.Print
 {

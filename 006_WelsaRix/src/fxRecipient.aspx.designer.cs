@@ -1,0 +1,5 @@
+
+public partial class fxRecipient
+{
+    protected global::System.Web.UI.WebControls.GridView grdAB;
+}
