@@ -1,6 +1,7 @@
 #!/bin/bash
 # Starts the program: PostgreSQL with the fax server's data (stubs/gartevio.sql, loaded anew),
-# the stand-ins (stubs/), then prints the login URL.
+# the stand-ins (stubs/), the web app (fastcgi-mono-server4 behind nginx, at /AP4 on
+# 127.0.0.1:8080), then prints the login URL.
 # Installs what is missing and builds first; stops what an earlier start left running.
 set -e
 cd "$(dirname "$0")/.."
@@ -28,4 +29,37 @@ nohup dotnet stubs/StandIns/bin/Debug/net10.0/StandIns.dll > $run/standins.log 2
 echo $! > $run/standins.pid
 wait_port 8081
 wait_port 1433
+
+site=$root/006_WelsaRix/src
+mkdir -p /tmp/welsarix/store /tmp/welsarix/ftp $site/JFS $site/Scan $site/doc
+MONO_IOMAP=all nohup fastcgi-mono-server4 /applications=/AP4:$site /socket=tcp:127.0.0.1:9000 > $run/fastcgi.log 2>&1 &
+echo $! > $run/fastcgi.pid
+# The code writes the Windows form of a cookieless session path, /(S(id))/; Mono reads /(id)/.
+# Mono writes a form's action relative to the path without the session (../AP4/page.aspx),
+# which a browser resolves outside the session: the page's own name is what it means.
+cat > $run/nginx.conf <<NGINX
+worker_processes 1;
+pid $run/nginx.pid;
+error_log $run/nginx-error.log;
+events { worker_connections 64; }
+http {
+  access_log off;
+  client_max_body_size 64m;
+  server {
+    listen 127.0.0.1:8080;
+    root $site;
+    location /AP4/ {
+      rewrite "^/AP4/\\(S\\(([^)/]+)\\)\\)/(.*)\$" "/AP4/(\$1)/\$2" last;
+      fastcgi_pass 127.0.0.1:9000;
+      include /etc/nginx/fastcgi_params;
+      fastcgi_param PATH_INFO "";
+      fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+      sub_filter 'action="../AP4/' 'action="';
+    }
+  }
+}
+NGINX
+nginx -c $run/nginx.conf
+wait_port 9000
+wait_port 8080
 echo "http://127.0.0.1:8080/AP4/login.aspx"

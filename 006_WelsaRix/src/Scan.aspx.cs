@@ -44,9 +44,7 @@ public partial class Scan : System.Web.UI.Page
     /// </summary>
     protected string ErrorMessage
     {
-        // The setters write under their own session keys, separate from "ErrorMessageKey", which
-        // is the key the error page displays.
-        set { Session["WebScanPrint/SampleNameSpace/ErrorMessage"] = value; }
+        set { Session["ErrorMessageKey"] = value; }
     }
 
     /// <summary>

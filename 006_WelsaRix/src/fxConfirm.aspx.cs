@@ -18,7 +18,7 @@ public partial class fxConfirm : System.Web.UI.Page, System.Web.SessionState.IRe
     {
         set
         {
-            Session["WebScanPrint/SampleNameSpace/ErrorMessage"] = value;
+            Session["ErrorMessageKey"] = value;
         }
     }
 

@@ -16,7 +16,7 @@ public partial class fxFaxOut : System.Web.UI.Page, System.Web.SessionState.IReq
     {
         set
         {
-            Session["WebScanPrint/SampleNameSpace/ErrorMessage"] = value;
+            Session["ErrorMessageKey"] = value;
         }
     }
 
