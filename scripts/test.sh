@@ -1,5 +1,6 @@
 #!/bin/bash
-# Builds and starts the program (scripts/start.sh), then runs the xunit tests under Mono;
+# Builds and starts the program (scripts/start.sh), then runs the xunit tests under Mono, one at a
+# time (they share the site and its database);
 # ends with "N passed, N failed".
 set -e
 cd "$(dirname "$0")/.."
@@ -7,7 +8,7 @@ export MONO_IOMAP=all
 bash scripts/start.sh
 out=tests/BackEnd.Tests/bin/Debug/net48
 set +e
-mono "$out/runner/xunit.console.exe" "$out/BackEnd.Tests.dll" -noshadow -xml /tmp/backend-tests.xml "$@"
+mono "$out/runner/xunit.console.exe" "$out/BackEnd.Tests.dll" -noshadow -parallel none -xml /tmp/backend-tests.xml "$@"
 rc=$?
 set -e
 python3 - <<'PY'

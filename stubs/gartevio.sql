@@ -5,11 +5,12 @@ DROP SCHEMA IF EXISTS dbo CASCADE;
 CREATE SCHEMA dbo;
 SET search_path = dbo, public;
 
--- T-SQL concatenates strings with + and compares numbers with LIKE.
+-- T-SQL concatenates strings with + and compares numbers with LIKE (ILIKE once translated, as
+-- SQL Server's default collation ignores case).
 CREATE FUNCTION dbo.text_concat(text, text) RETURNS text LANGUAGE sql IMMUTABLE AS $$ SELECT $1 || $2 $$;
 CREATE OPERATOR dbo.+ (LEFTARG = text, RIGHTARG = text, FUNCTION = dbo.text_concat);
-CREATE FUNCTION dbo.bigint_like(bigint, text) RETURNS boolean LANGUAGE sql IMMUTABLE AS $$ SELECT $1::text LIKE $2 $$;
-CREATE OPERATOR dbo.~~ (LEFTARG = bigint, RIGHTARG = text, FUNCTION = dbo.bigint_like);
+CREATE FUNCTION dbo.bigint_like(bigint, text) RETURNS boolean LANGUAGE sql IMMUTABLE AS $$ SELECT $1::text ILIKE $2 $$;
+CREATE OPERATOR dbo.~~* (LEFTARG = bigint, RIGHTARG = text, FUNCTION = dbo.bigint_like);
 
 CREATE TABLE fxtb_Domains (xDomainID bigint PRIMARY KEY, xDomainName text NOT NULL);
 CREATE TABLE fxtb_Users (

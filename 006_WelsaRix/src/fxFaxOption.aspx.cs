@@ -47,11 +47,6 @@ public partial class fxFaxOption : System.Web.UI.Page
 
         FXObject faxObj = Session["faxObj"] as FXObject;
 
-        faxObj.BillingCode = txtBilling.Text.Trim();
-        faxObj.MessageTracking = txtTrackingInfo.Text.Trim();
-        faxObj.NotifyOnFail = chkNOF.Checked;
-        faxObj.NotifyOnSucess = chkNOS.Checked;
-
         // An empty notify address leaves the stored one unchanged rather than clearing it; a
         // non-empty invalid one aborts the save with nothing written back to session.
         if (!string.IsNullOrEmpty(txtNotifyEmail.Text.Trim()))
@@ -68,8 +63,7 @@ public partial class fxFaxOption : System.Web.UI.Page
             }
         }
 
-        // Same rule for the schedule: empty keeps the old value, invalid stops the save. The
-        // fields set above are already changed on the session object even when this returns early.
+        // Same rule for the schedule: empty keeps the old value, invalid stops the save.
         if (!string.IsNullOrEmpty(txtScheduleDate.Text.Trim()))
         {
             if (IsValidDate(txtScheduleDate.Text.Trim()))
@@ -84,6 +78,10 @@ public partial class fxFaxOption : System.Web.UI.Page
             }
         }
 
+        faxObj.BillingCode = txtBilling.Text.Trim();
+        faxObj.MessageTracking = txtTrackingInfo.Text.Trim();
+        faxObj.NotifyOnFail = chkNOF.Checked;
+        faxObj.NotifyOnSucess = chkNOS.Checked;
         Session["faxObj"] = faxObj;
         Response.RedirectPermanent("fxMainMenu.aspx");
 

@@ -212,6 +212,8 @@ static class Tds
         sql = Regex.Replace(sql, @"\bAS\s+N'(\w+)'", "AS \"$1\"", RegexOptions.IgnoreCase);
         sql = Regex.Replace(sql, @"\bN'", "'");
         sql = Regex.Replace(sql, @"\bISNULL\s*\(", "COALESCE(", RegexOptions.IgnoreCase);
+        // SQL Server's default collation compares text without regard to case.
+        sql = Regex.Replace(sql, @"\bLIKE\b", "ILIKE", RegexOptions.IgnoreCase);
         sql = Regex.Replace(sql, @"\bCONVERT\s*\(\s*N?CHAR\s*,", "text(", RegexOptions.IgnoreCase);
         Match top = Regex.Match(sql, @"\bSELECT\s+TOP\s+(\d+)\b", RegexOptions.IgnoreCase);
         if (top.Success)

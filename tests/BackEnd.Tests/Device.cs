@@ -104,6 +104,36 @@ namespace BackEnd.Tests
             return m.Success ? WebUtility.HtmlDecode(Attribute(m.Value, "value") ?? "") : null;
         }
 
+        /// <summary>Whether the input with this name is checked.</summary>
+        public bool Checked(string name)
+        {
+            return Regex.IsMatch(Html, @"<input[^>]*\bname=""" + Regex.Escape(name) + @"""[^>]*\bchecked=");
+        }
+
+        /// <summary>The names of the inputs whose name ends with this control id, in page order.</summary>
+        public List<string> Names(string id)
+        {
+            List<string> names = new List<string>();
+            foreach (Match m in Regex.Matches(Html, @"<input[^>]*\bname=""([^""]*\$" + Regex.Escape(id) + @")""")) names.Add(m.Groups[1].Value);
+            return names;
+        }
+
+        /// <summary>The rows of the grid with this id: the text of each data row's cells.</summary>
+        public List<string> Rows(string id)
+        {
+            List<string> rows = new List<string>();
+            Match grid = Regex.Match(Html, @"<table[^>]*\bid=""" + Regex.Escape(id) + @"""[^>]*>(.*?)</table>", RegexOptions.Singleline);
+            foreach (Match row in Regex.Matches(grid.Groups[1].Value, @"<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline))
+            {
+                if (row.Value.Contains("<th")) continue;
+                List<string> cells = new List<string>();
+                foreach (Match cell in Regex.Matches(row.Groups[1].Value, @"<td[^>]*>(.*?)</td>", RegexOptions.Singleline))
+                    cells.Add(WebUtility.HtmlDecode(Regex.Replace(cell.Groups[1].Value, "<[^>]*>", "")).Trim());
+                rows.Add(string.Join("|", cells).Trim('|'));
+            }
+            return rows;
+        }
+
         private static string Attribute(string tag, string name)
         {
             Match m = Regex.Match(tag, @"\b" + name + @"=""([^""]*)""");

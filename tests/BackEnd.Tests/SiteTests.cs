@@ -40,10 +40,10 @@ namespace BackEnd.Tests
             Device device = new Device().Get("login.aspx?id=CARD-7777");
             Assert.NotNull(device.Text("lblSSO"));
 
-            device.Post("btnSubmit", "txtUN", "mlee", "txtPwd", "letmein");
+            device.Post("btnSubmit", "txtUN", "jsmith", "txtPwd", "secret");
 
             Assert.EndsWith("/fxmainmenu.aspx", device.Url.AbsolutePath.ToLowerInvariant());
-            Assert.Equal(6, AuthenticateSSO.AuthenticateCID(AppHelperTests.Database, "CARD-7777"));
+            Assert.Equal(5, AuthenticateSSO.AuthenticateCID(AppHelperTests.Database, "CARD-7777"));
         }
 
         [Fact]
