@@ -12,6 +12,7 @@ bash scripts/install.sh
 bash scripts/stop.sh
 dotnet build BackEnd.slnx -nologo -v q
 dotnet build stubs/StandIns -nologo -v q
+dotnet build stubs/Mfp -nologo -v q
 
 up() { (exec 3<>/dev/tcp/127.0.0.1/$1) 2>/dev/null; }
 wait_port() { for i in $(seq 1 120); do up $1 && return 0; sleep 0.5; done; echo "port $1 did not open" >&2; return 1; }
@@ -32,6 +33,8 @@ wait_port 1433
 
 site=$root/006_WelsaRix/src
 mkdir -p /tmp/welsarix/store /tmp/welsarix/ftp $site/JFS $site/Scan $site/doc
+# The scan service stores into Scan, the pages read scan: one folder under both names.
+ln -sfn Scan $site/scan
 MONO_IOMAP=all nohup fastcgi-mono-server4 /applications=/AP4:$site /socket=tcp:127.0.0.1:9000 > $run/fastcgi.log 2>&1 &
 echo $! > $run/fastcgi.pid
 # The code writes the Windows form of a cookieless session path, /(S(id))/; Mono reads /(id)/.

@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Text;
+using TalviTec.AIP.Solution.WelsaRix.AP4.Print;
+using Xunit;
+
+namespace BackEnd.Tests
+{
+    /// <summary>Jobs 7 to 9: the scan page's job flow, run by the MFP stand-in, and the fax it sends.</summary>
+    public class ScanAndSendTests
+    {
+        internal static readonly string Root = FindRoot();
+        internal static readonly byte[] Tiff = { 0x49, 0x49, 0x2A, 0x00, 0x08, 0x00, 0x00, 0x00, 0x00, 0x00 };
+
+        private static string FindRoot()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "BackEnd.slnx"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+            return dir;
+        }
+
+        /// <summary>Runs the MFP stand-in on a job flow (URL or file) with one scanned page; its output.</summary>
+        internal static string RunMfp(string flow, params string[] options)
+        {
+            string tiff = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".tif");
+            File.WriteAllBytes(tiff, Tiff);
+            ProcessStartInfo start = new ProcessStartInfo("dotnet", "stubs/Mfp/bin/Debug/net10.0/Mfp.dll \"" + flow + "\" " + tiff + " " + string.Join(" ", options))
+            {
+                WorkingDirectory = Root, UseShellExecute = false, RedirectStandardOutput = true,
+            };
+            using (Process mfp = Process.Start(start))
+            {
+                string output = mfp.StandardOutput.ReadToEnd();
+                mfp.WaitForExit();
+                return output;
+            }
+        }
+
+        internal static List<string> Query(string sql)
+        {
+            List<string> rows = new List<string>();
+            using (SqlConnection c = new SqlConnection(AppHelperTests.Database))
+            {
+                c.Open();
+                using (SqlDataReader r = new SqlCommand(sql, c).ExecuteReader())
+                {
+                    while (r.Read())
+                    {
+                        string[] cells = new string[r.FieldCount];
+                        for (int i = 0; i < r.FieldCount; i++) cells[i] = Convert.ToString(r.GetValue(i));
+                        rows.Add(string.Join("|", cells));
+                    }
+                }
+            }
+            return rows;
+        }
+
+        [Fact]
+        public void ScannedFaxIsSentWithItsCoverPageRecipientsAndOptions()
+        {
+            Device device = Device.LoggedIn();
+            device.Get("fxCoverPage.aspx").Post("btnSave", "rbtCoverPage", "1");
+            device.Get("fxFaxOption.aspx").Post("btnSave", "txtBilling", "B-42", "txtTrackingInfo", "T-42");
+            device.Get("fxManualEntry.aspx").Post("btnSave", "txtRecpName", "Ann", "txtFaxNo", "+1 555 0888");
+            device.Get("fxMainMenu.aspx").Post("btnContinue", "txtSubject", "Contract", "txtRecpName", "Raw", "txtRecpFax", "5550999");
+            Assert.Contains("jt:JobTemplate", device.Html);
+
+            string scans = Path.Combine(Root, "006_WelsaRix/src/Scan");
+            int before = Directory.GetFiles(scans, "*.tif").Length;
+            string output = RunMfp(device.Url.ToString());
+
+            string confirm = output.Substring(output.IndexOf("Return-Path ", StringComparison.Ordinal));
+            Assert.Contains("Message submitted to WelsaRix. Message No: ", confirm);
+            string messageNo = confirm.Substring(confirm.IndexOf("Message No: ", StringComparison.Ordinal) + 12).Split(' ')[0];
+            Assert.Contains("Message No: " + messageNo + " -- Status: In Queue", confirm);
+            Assert.Equal(new[] { "Contract|B-42|John Smith" }, Query("SELECT xSubject, xBillingCode, xSenderName FROM fxtb_Messages WHERE xMessageID = " + messageNo));
+            Assert.Equal(new[] { "Ann|+1 555 0888|2", "Raw|5550999|9" }, Query("SELECT xRecpName, xMsgDisplayAddr, xAddressTypeID FROM fxtb_Messages_Transacts WHERE xMessageID = " + messageNo + " ORDER BY xMsgTransactSeq"));
+            Assert.Equal(new[] { "1|True|", "2|False|10" }, Query("SELECT md.xDocSeq, md.xIsMerge, length(d.xFileBytes) FROM fxtb_Messages_Docs md JOIN fxtb_Documents d ON d.xDocumentID = md.xDocumentID WHERE md.xMessageID = " + messageNo + " ORDER BY md.xDocSeq"));
+            Assert.Equal(new[] { "T-42" }, Query("SELECT xTrackValue FROM fxtb_Messages_Tracking WHERE xMessageID = " + messageNo));
+            Assert.Equal(before, Directory.GetFiles(scans, "*.tif").Length);
+
+            // Start Over on the confirmation page clears the recipients and the cover page.
+            device.Url = new Uri(confirm.Substring(12, confirm.IndexOf(": ", StringComparison.Ordinal) - 12));
+            device.Html = confirm;
+            device.Post("btnRemove");
+            Assert.EndsWith("/fxmainmenu.aspx", device.Url.AbsolutePath.ToLowerInvariant());
+            Assert.False(device.Html.Contains("id=\"btnRecipients\""));
+            Assert.DoesNotMatch("<input[^>]*checked", device.Get("fxCoverPage.aspx").Html);
+        }
+
+        [Fact]
+        public void StoreDocumentRefusesANameOutsideTheScanFolder()
+        {
+            string soap = "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body>"
+                + "<StoreDocument xmlns=\"http://WelsaRix/AP4/StorageService\"><DocumentName>../../outside</DocumentName></StoreDocument></soap:Body></soap:Envelope>";
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(Device.Site + "WebService/ScanUploadService.asmx");
+            request.Method = "POST";
+            request.ContentType = "text/xml; charset=utf-8";
+            request.Headers["SOAPAction"] = "\"http://WelsaRix/AP4/StorageService#StoreDocument\"";
+            byte[] body = Encoding.UTF8.GetBytes(soap);
+            using (Stream s = request.GetRequestStream()) s.Write(body, 0, body.Length);
+
+            WebException e = Assert.Throws<WebException>(() => request.GetResponse());
+            using (StreamReader reader = new StreamReader(e.Response.GetResponseStream()))
+            {
+                Assert.Equal(HttpStatusCode.InternalServerError, ((HttpWebResponse)e.Response).StatusCode);
+                string fault = reader.ReadToEnd();
+                Assert.Contains("soap:Fault", fault);
+                Assert.Contains("Invalid document name.", fault);
+            }
+        }
+
+        [Fact]
+        public void FaxSendsRawNumbersAsType9OthersAsType2TheCoverPageByIdAndTheScanAsBytes()
+        {
+            string scan = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".tif");
+            File.WriteAllBytes(scan, Tiff);
+            List<AttachDoc> documents = new List<AttachDoc>
+            {
+                new AttachDoc { CoverPageID = "2", CoverPageName = "Urgent Cover", IsMergeDoc = true },
+                new AttachDoc { CoverPageName = "scan.tif", CoverPagePath = scan, IsMergeDoc = false },
+            };
+            List<FXRecipient> recipients = new List<FXRecipient>
+            {
+                new FXRecipient("Raw", "", "5550111", "", "", true),
+                new FXRecipient("Cooked", "Co", "+1 555 0222", "", "", false),
+            };
+
+            string id = new FXFax().Send("5", "John Smith", "Example Trading", "S", "N", "", 50, "", false, false, false, false, false, documents, recipients, "");
+
+            Assert.Equal(new[] { "5550111|9", "+1 555 0222|2" }, Query("SELECT xFaxDialString, xAddressTypeID FROM fxtb_Messages_Transacts WHERE xMessageID = " + id + " ORDER BY xMsgTransactSeq"));
+            Assert.Equal(new[] { "2|True|", "scan.tif|False|10" }, Query("SELECT CASE WHEN md.xIsMerge THEN text(d.xDocumentID) ELSE d.xDocName END, md.xIsMerge, length(d.xFileBytes) FROM fxtb_Messages_Docs md JOIN fxtb_Documents d ON d.xDocumentID = md.xDocumentID WHERE md.xMessageID = " + id + " ORDER BY md.xDocSeq"));
+        }
+    }
+}
