@@ -158,17 +158,24 @@ INSERT INTO fxtb_Messages (xMessageID, xMsgNo, xMsgTypeID, xUserID, xDomainID, x
   (1001, 1001, 2, 5, 1, '2026-11-02 09:15', '2026-11-02 09:16', 'Order 4411', 'Archer Imports', 'Archer Imports'),
   (1002, 1002, 2, 5, 1, '2026-11-03 14:40', '2026-11-03 14:41', 'Invoice 77', 'Brown Logistics', 'Brown Logistics'),
   (1003, 1003, 2, 5, 1, '2026-11-04 08:05', NULL, 'Delivery note', 'Chen Consulting', 'Chen Consulting');
-SELECT setval('fxtb_messages_xmessageid_seq', 1003);
-INSERT INTO fxtb_Messages_Owners (xMessageID, xUserID, xFolderID) VALUES (1001, 5, 1001), (1002, 5, 1001), (1003, 5, 1001);
+INSERT INTO fxtb_Messages (xMessageID, xMsgNo, xMsgTypeID, xUserID, xDomainID, xCrDate, xCompleteDate, xSubject, xSenderName, xSenderCompName)
+  SELECT n, n, 2, 5, 1, timestamp '2026-11-05 10:00' + (n - 1004) * interval '1 hour', timestamp '2026-11-05 10:01' + (n - 1004) * interval '1 hour',
+         'Price list ' || n, 'Supplier ' || n, 'Supplier ' || n FROM generate_series(1004, 1010) n;
+SELECT setval('fxtb_messages_xmessageid_seq', 1010);
+INSERT INTO fxtb_Messages_Owners (xMessageID, xUserID, xFolderID) SELECT n, 5, 1001 FROM generate_series(1001, 1010) n;
 INSERT INTO fxtb_Messages_Transacts (xMsgTransactID, xMessageID, xTransactStatus, xCrDate, xMsgCompleteDate, xTransactAsTypeID, xRecpName, xMsgDisplayAddr, xAddressTypeID, xLocalCSID, xDocumentID) VALUES
   (1, 1001, 0, '2026-11-02 09:15', '2026-11-02 09:16', 2, 'John Smith', '+1 555 0100', 2, 'EXAMPLE FAX', 3),
   (2, 1002, 0, '2026-11-03 14:40', '2026-11-03 14:41', 2, 'John Smith', '+1 555 0100', 2, 'EXAMPLE FAX', 4),
   (3, 1003, 1, '2026-11-04 08:05', NULL, 2, 'John Smith', '+1 555 0100', 2, 'EXAMPLE FAX', 5);
-SELECT setval('fxtb_messages_transacts_xmsgtransactid_seq', 3);
+INSERT INTO fxtb_Messages_Transacts (xMsgTransactID, xMessageID, xTransactStatus, xCrDate, xMsgCompleteDate, xTransactAsTypeID, xRecpName, xMsgDisplayAddr, xAddressTypeID, xLocalCSID)
+  SELECT n - 1000, n, 0, m.xCrDate, m.xCompleteDate, 2, 'John Smith', '+1 555 0100', 2, 'EXAMPLE FAX'
+  FROM generate_series(1004, 1010) n JOIN fxtb_Messages m ON m.xMessageID = n;
+SELECT setval('fxtb_messages_transacts_xmsgtransactid_seq', 10);
 INSERT INTO fxtb_Xmit_Attempts VALUES
   (1, 1, 3, 3, 42, 0, NULL, '+1 555 0301', '14400', '5550301'),
   (2, 1, 2, 2, 30, 0, NULL, '+1 555 0401', '9600', '5550401'),
   (3, 1, 1, 0, 12, 17, 'Line busy', '', '', '15550501');
+INSERT INTO fxtb_Xmit_Attempts SELECT n - 1000, 1, 1, 1, 20, 0, NULL, '+1 555 ' || n, '9600', '555' || n FROM generate_series(1004, 1010) n;
 INSERT INTO fxtb_Messages_Docs VALUES (1001, 3, 1, false), (1002, 4, 1, false), (1003, 5, 1, false);
 INSERT INTO fxtb_Messages_Tracking VALUES (1001, 'TrackingKey', 'PO-4411');
 INSERT INTO fxtb_messages_barcodes VALUES (1001, 1, 'ORD-4411', 'Code39');
