@@ -92,26 +92,35 @@ namespace BackEnd.Tests
             Assert.DoesNotMatch("<input[^>]*checked", device.Get("fxCoverPage.aspx").Html);
         }
 
+        /// <summary>Posts a SOAP 1.1 request; the HTTP status and the answer.</summary>
+        internal static KeyValuePair<int, string> Soap(string url, string action, string body)
+        {
+            string soap = "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body>" + body + "</soap:Body></soap:Envelope>";
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
+            request.Method = "POST";
+            request.ContentType = "text/xml; charset=utf-8";
+            request.Headers["SOAPAction"] = "\"" + action + "\"";
+            byte[] bytes = Encoding.UTF8.GetBytes(soap);
+            using (Stream s = request.GetRequestStream()) s.Write(bytes, 0, bytes.Length);
+            HttpWebResponse response;
+            try { response = (HttpWebResponse)request.GetResponse(); }
+            catch (WebException e) when (e.Response != null) { response = (HttpWebResponse)e.Response; }
+            using (response)
+            using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+            {
+                return new KeyValuePair<int, string>((int)response.StatusCode, reader.ReadToEnd());
+            }
+        }
+
         [Fact]
         public void StoreDocumentRefusesANameOutsideTheScanFolder()
         {
-            string soap = "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body>"
-                + "<StoreDocument xmlns=\"http://WelsaRix/AP4/StorageService\"><DocumentName>../../outside</DocumentName></StoreDocument></soap:Body></soap:Envelope>";
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(Device.Site + "WebService/ScanUploadService.asmx");
-            request.Method = "POST";
-            request.ContentType = "text/xml; charset=utf-8";
-            request.Headers["SOAPAction"] = "\"http://WelsaRix/AP4/StorageService#StoreDocument\"";
-            byte[] body = Encoding.UTF8.GetBytes(soap);
-            using (Stream s = request.GetRequestStream()) s.Write(body, 0, body.Length);
+            KeyValuePair<int, string> answer = Soap(Device.Site + "WebService/ScanUploadService.asmx", "http://WelsaRix/AP4/StorageService#StoreDocument",
+                "<StoreDocument xmlns=\"http://WelsaRix/AP4/StorageService\"><DocumentName>../../outside</DocumentName></StoreDocument>");
 
-            WebException e = Assert.Throws<WebException>(() => request.GetResponse());
-            using (StreamReader reader = new StreamReader(e.Response.GetResponseStream()))
-            {
-                Assert.Equal(HttpStatusCode.InternalServerError, ((HttpWebResponse)e.Response).StatusCode);
-                string fault = reader.ReadToEnd();
-                Assert.Contains("soap:Fault", fault);
-                Assert.Contains("Invalid document name.", fault);
-            }
+            Assert.Equal(500, answer.Key);
+            Assert.Contains("soap:Fault", answer.Value);
+            Assert.Contains("Invalid document name.", answer.Value);
         }
 
         [Fact]
