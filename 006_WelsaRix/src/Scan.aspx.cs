@@ -70,6 +70,7 @@ public partial class Scan : System.Web.UI.Page
         // Captured on every load; BeginScan runs only on the first request, postbacks reach the
         // button handlers instead.
         _sessionID = Session.SessionID;
+        initializeScanParameter();
 
         if (!IsPostBack)
         {

@@ -104,6 +104,16 @@ namespace BackEnd.Tests
             return m.Success ? WebUtility.HtmlDecode(Attribute(m.Value, "value") ?? "") : null;
         }
 
+        /// <summary>The options of the select with this name; the selected one starts with "*".</summary>
+        public List<string> Options(string name)
+        {
+            List<string> options = new List<string>();
+            Match select = Regex.Match(Html, @"<select\b[^>]*name=""" + Regex.Escape(name) + @"""[^>]*>(.*?)</select>", RegexOptions.Singleline);
+            foreach (Match option in Regex.Matches(select.Groups[1].Value, @"<option([^>]*)>(.*?)</option>", RegexOptions.Singleline))
+                options.Add((option.Groups[1].Value.Contains("selected") ? "*" : "") + WebUtility.HtmlDecode(option.Groups[2].Value));
+            return options;
+        }
+
         /// <summary>Whether the input with this name is checked.</summary>
         public bool Checked(string name)
         {

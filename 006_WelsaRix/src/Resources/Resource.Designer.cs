@@ -501,7 +501,7 @@ namespace Resources
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ISO B5.
+        ///   Looks up a localized string similar to ISO B5 (SEF).
         /// </summary>
         public static string DocumentSize_ISO_B5SEF {
             get {
@@ -582,7 +582,7 @@ namespace Resources
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Letter (8.5 x 11 inches).
+        ///   Looks up a localized string similar to Letter (8.5 x 11 inches) (SEF).
         /// </summary>
         public static string DocumentSize_Letter_SEF {
             get {
@@ -645,7 +645,7 @@ namespace Resources
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Two-Sided.
+        ///   Looks up a localized string similar to Two-Sided (Tumble).
         /// </summary>
         public static string Duplex_Tumble {
             get {
