@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Text;
-using TalviTec.AIP.Solution.WelsaRix.AP4.Print;
 using Xunit;
 
 namespace BackEnd.Tests
@@ -62,6 +61,8 @@ namespace BackEnd.Tests
         [Fact]
         public void ScannedFaxIsSentWithItsCoverPageRecipientsAndOptions()
         {
+            // FXFax's rules are checked on what reaches the fax server: raw numbers go as address
+            // type 9 and others as 2, the cover page by its id, the scan as bytes.
             Device device = Device.LoggedIn();
             device.Get("fxCoverPage.aspx").Post("btnSave", "rbtCoverPage", "1");
             device.Get("fxFaxOption.aspx").Post("btnSave", "txtBilling", "B-42", "txtTrackingInfo", "T-42");
@@ -121,28 +122,6 @@ namespace BackEnd.Tests
             Assert.Equal(500, answer.Key);
             Assert.Contains("soap:Fault", answer.Value);
             Assert.Contains("Invalid document name.", answer.Value);
-        }
-
-        [Fact]
-        public void FaxSendsRawNumbersAsType9OthersAsType2TheCoverPageByIdAndTheScanAsBytes()
-        {
-            string scan = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".tif");
-            File.WriteAllBytes(scan, Tiff);
-            List<AttachDoc> documents = new List<AttachDoc>
-            {
-                new AttachDoc { CoverPageID = "2", CoverPageName = "Urgent Cover", IsMergeDoc = true },
-                new AttachDoc { CoverPageName = "scan.tif", CoverPagePath = scan, IsMergeDoc = false },
-            };
-            List<FXRecipient> recipients = new List<FXRecipient>
-            {
-                new FXRecipient("Raw", "", "5550111", "", "", true),
-                new FXRecipient("Cooked", "Co", "+1 555 0222", "", "", false),
-            };
-
-            string id = new FXFax().Send("5", "John Smith", "Example Trading", "S", "N", "", 50, "", false, false, false, false, false, documents, recipients, "");
-
-            Assert.Equal(new[] { "5550111|9", "+1 555 0222|2" }, Query("SELECT xFaxDialString, xAddressTypeID FROM fxtb_Messages_Transacts WHERE xMessageID = " + id + " ORDER BY xMsgTransactSeq"));
-            Assert.Equal(new[] { "2|True|", "scan.tif|False|10" }, Query("SELECT CASE WHEN md.xIsMerge THEN text(d.xDocumentID) ELSE d.xDocName END, md.xIsMerge, length(d.xFileBytes) FROM fxtb_Messages_Docs md JOIN fxtb_Documents d ON d.xDocumentID = md.xDocumentID WHERE md.xMessageID = " + id + " ORDER BY md.xDocSeq"));
         }
     }
 }
