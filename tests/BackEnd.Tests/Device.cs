@@ -72,10 +72,7 @@ namespace BackEnd.Tests
                     byte[] bytes = Encoding.UTF8.GetBytes(body);
                     using (Stream s = request.GetRequestStream()) s.Write(bytes, 0, bytes.Length);
                 }
-                HttpWebResponse response;
-                try { response = (HttpWebResponse)request.GetResponse(); }
-                catch (WebException e) when (e.Response != null) { response = (HttpWebResponse)e.Response; }
-                using (response)
+                using (HttpWebResponse response = Answer(request))
                 using (StreamReader reader = new StreamReader(response.GetResponseStream()))
                 {
                     Url = url;
@@ -88,6 +85,13 @@ namespace BackEnd.Tests
                 }
             }
             throw new InvalidOperationException("Too many redirects from " + url);
+        }
+
+        /// <summary>The server's answer to a request, an error status included.</summary>
+        internal static HttpWebResponse Answer(HttpWebRequest request)
+        {
+            try { return (HttpWebResponse)request.GetResponse(); }
+            catch (WebException e) when (e.Response != null) { return (HttpWebResponse)e.Response; }
         }
 
         /// <summary>The text of the element with this id, without its tags.</summary>

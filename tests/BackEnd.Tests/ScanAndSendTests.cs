@@ -103,10 +103,7 @@ namespace BackEnd.Tests
             request.Headers["SOAPAction"] = "\"" + action + "\"";
             byte[] bytes = Encoding.UTF8.GetBytes(soap);
             using (Stream s = request.GetRequestStream()) s.Write(bytes, 0, bytes.Length);
-            HttpWebResponse response;
-            try { response = (HttpWebResponse)request.GetResponse(); }
-            catch (WebException e) when (e.Response != null) { response = (HttpWebResponse)e.Response; }
-            using (response)
+            using (HttpWebResponse response = Device.Answer(request))
             using (StreamReader reader = new StreamReader(response.GetResponseStream()))
             {
                 return new KeyValuePair<int, string>((int)response.StatusCode, reader.ReadToEnd());
