@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="CompressionParameters" %>
+<%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" Inherits="CompressionParameters" %>
 <!DOCTYPE html>
 <html>
 <head runat="server"><title>Compression</title></head>

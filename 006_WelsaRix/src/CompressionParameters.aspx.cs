@@ -206,6 +206,8 @@ public partial class CompressionParameters : System.Web.UI.Page, IRequiresSessio
     }
     protected void scanButton_Click(object sender, EventArgs e)
     {
+        saveScanParameterToSession();
+        this.Server.Transfer("Scan.aspx");
     }
 
     /// <summary>

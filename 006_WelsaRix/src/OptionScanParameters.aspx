@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="OptionScanParameters" %>
+<%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" Inherits="OptionScanParameters" %>
 <!DOCTYPE html>
 <html>
 <head runat="server"><title>Scan options</title></head>

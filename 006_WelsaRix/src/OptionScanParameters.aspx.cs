@@ -201,6 +201,8 @@ public class OptionScanParameters : System.Web.UI.Page, System.Web.SessionState.
     }
     protected void scanButton_Click(object sender, System.EventArgs e)
     {
+        saveScanParameterToSession();
+        Server.Transfer("Scan.aspx");
     }
     protected void Page_Error(Object sender, EventArgs e)
     {

@@ -205,6 +205,7 @@ public partial class fxAddressBook : System.Web.UI.Page, System.Web.SessionState
         btnFXAB.Visible = false;
         btnEXAB.Visible = true;
         _currentAB = "FX";
+        grdAB.PageIndex = 0;
         LoadWelsaRixAB(Session["UID"].ToString(), "");
         DataBindGrid();
     }
@@ -217,6 +218,7 @@ public partial class fxAddressBook : System.Web.UI.Page, System.Web.SessionState
     protected void btnSearch_Click(object sender, EventArgs e)
     {
         bool exAB = false;
+        grdAB.PageIndex = 0;
         if (_currentAB == "FX")
         {
             LoadWelsaRixAB(Session["UID"].ToString(), txtSearch.Text.Trim());
@@ -391,21 +393,16 @@ public partial class fxAddressBook : System.Web.UI.Page, System.Web.SessionState
 
     /// <summary>
     /// Only sets ticks and never clears them; it relies on the fresh bind starting with every box
-    /// unticked. The match is by data index, so after a search or a change of book the same index
-    /// can tick a different contact.
+    /// unticked. The match is by AddressID, so a tick stays on the contact that was ticked.
     /// </summary>
     private void RePopulateCheckBoxes()
     {
         foreach (GridViewRow row in grdAB.Rows)
         {
             CheckBox cbSelect = row.FindControl("chkSelect") as CheckBox;
-            IDataItemContainer rItem = cbSelect.NamingContainer as IDataItemContainer;
-            if (SelectedContactIndex != null)
+            if (SelectedContactItem.Contains(grdAB.DataKeys[row.RowIndex].Value.ToString()))
             {
-                if (SelectedContactIndex.Exists(i => i == rItem.DataItemIndex))
-                {
-                    cbSelect.Checked = true;
-                }
+                cbSelect.Checked = true;
             }
         }
     }

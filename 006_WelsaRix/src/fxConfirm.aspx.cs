@@ -132,6 +132,7 @@ public partial class fxConfirm : System.Web.UI.Page, System.Web.SessionState.IRe
         int priority = 60;
         string attachment = string.Empty; // this is the modified tiff to be sent
         string billingCode = string.Empty;
+        string senderEmail = string.Empty;
         string result = string.Empty;
         bool isOnHold = false;
         //not in use for now
@@ -160,7 +161,7 @@ public partial class fxConfirm : System.Web.UI.Page, System.Web.SessionState.IRe
             {
                 FXObject faxOptObj = Session["faxObj"] as FXObject;
 
-                string senderEmail = faxOptObj.MessageEmailNotify;
+                senderEmail = faxOptObj.MessageEmailNotify;
                 billingCode = faxOptObj.BillingCode;
                 schedule = faxOptObj.MessageSchedule;
                 tracking = faxOptObj.MessageTracking;
@@ -206,7 +207,7 @@ public partial class fxConfirm : System.Web.UI.Page, System.Web.SessionState.IRe
                 FXFax fax = new FXFax();
                 result = fax.Send(UID, sender.SenderName, sender.SenderCompany, subject, 
                                     note, billingCode, priority, schedule, isOnHold, logSuccess, 
-                                    logFail, excludeCP, fssSwitch, docs, reps, tracking);
+                                    logFail, excludeCP, fssSwitch, docs, reps, tracking, senderEmail);
                 logger.DebugLog("send fax result ID: " + result);
 
                 lblInfo.Text = result.ToString();

@@ -85,6 +85,7 @@ public partial class fxFaxOut : System.Web.UI.Page, System.Web.SessionState.IReq
         int priority = 60;
         string attachment = string.Empty; // this is the modified tiff to be sent
         string billingCode = string.Empty;
+        string senderEmail = string.Empty;
         string result = string.Empty;
         bool isOnHold = false;
         //not in use for now
@@ -113,7 +114,7 @@ public partial class fxFaxOut : System.Web.UI.Page, System.Web.SessionState.IReq
             {
                 FXObject faxOptObj = Session["faxObj"] as FXObject;
 
-                string senderEmail = faxOptObj.MessageEmailNotify;
+                senderEmail = faxOptObj.MessageEmailNotify;
                 billingCode = faxOptObj.BillingCode;
                 schedule = faxOptObj.MessageSchedule;
                 tracking = faxOptObj.MessageTracking;
@@ -159,7 +160,7 @@ public partial class fxFaxOut : System.Web.UI.Page, System.Web.SessionState.IReq
                 FXFax fax = new FXFax();
                 result = fax.Send(UID, sender.SenderName, sender.SenderCompany, subject, 
                                     note, billingCode, priority, schedule, isOnHold, logSuccess, 
-                                    logFail, excludeCP, fssSwitch, docs, reps, tracking);
+                                    logFail, excludeCP, fssSwitch, docs, reps, tracking, senderEmail);
                 logger.DebugLog("send fax result ID: " + result);
 
                 lblInfo.Text = result.ToString();

@@ -21,7 +21,7 @@ public partial class fxMainMenu : System.Web.UI.Page
  
     /// <summary>
     /// Runs on every request, so the error label is cleared and the recipient button recounted on
-    /// each postback; sender fields are filled only on first load so typed edits survive.
+    /// each postback; sender and fax fields are filled only on first load so typed edits survive.
     /// </summary>
     protected void Page_Load(object source, EventArgs e)
     {
@@ -37,6 +37,11 @@ public partial class fxMainMenu : System.Web.UI.Page
             txtSenderComp.Text = sender.SenderCompany;
             txtSenderName.Text = sender.SenderName;
 
+            FXObject faxObj = Session["faxObj"] as FXObject;
+            txtSubject.Text = faxObj.MessageSubject;
+            txtNote.Text = faxObj.MessageNote;
+            ddlPriority.SelectedValue = faxObj.Priority.ToString();
+            chkHold.Checked = faxObj.IsOnHold;
         }
 
         if (Session["recipients"] != null)

@@ -5,7 +5,6 @@
 <body>
 <form id="form1" runat="server">
 <asp:GridView ID="grdAB" runat="server" AutoGenerateColumns="false" DataKeyNames="AddressID" AllowPaging="true" PageSize="8" OnPageIndexChanging="grdAB_OnPageIndexChanging">
-  <PagerSettings Visible="false" />
   <Columns>
     <asp:TemplateField><ItemTemplate><asp:CheckBox ID="chkSelect" runat="server" /></ItemTemplate></asp:TemplateField>
     <asp:BoundField DataField="RecipientName" HeaderText="Name" />

@@ -100,8 +100,7 @@ public partial class fxRecipient : System.Web.UI.Page
 
     private void DatabindGrid()
     {
-        // Selected rows are tracked by DataItemIndex, which is their position in this list.
-        // Removing or adding entries shifts that position.
+        // Selected rows are restored by AddressID, so entries sharing an ID are ticked together.
         recipients = Session["recipients"] as List<FXRecipient>;
         grdAB.DataSource = recipients;
         grdAB.DataBind();
@@ -113,11 +112,7 @@ public partial class fxRecipient : System.Web.UI.Page
         foreach (GridViewRow row in grdAB.Rows)
         {
             CheckBox chkSelected = row.FindControl("chkSelect") as CheckBox;
-            IDataItemContainer container = (IDataItemContainer)chkSelected.NamingContainer;
-            if (SelectedContactIndex != null)
-            {
-                if (SelectedContactIndex.Exists(i => i == container.DataItemIndex)) { chkSelected.Checked = true; }
-            }
+            if (SelectedContactItem.Contains(grdAB.DataKeys[row.RowIndex].Value.ToString())) { chkSelected.Checked = true; }
         }
     }
 

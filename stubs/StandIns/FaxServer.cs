@@ -166,8 +166,10 @@ class FaxServer : IWfApi, IWfDispatcher
         int docSeq = 1;
         foreach (OBDocument doc in documents ?? new OBDocument[0])
         {
+            // A document sent without its bytes is read from its path, which the site shares with this host.
             long documentID = doc.IsMerge ? doc.DocumentID : (long)Run(@"INSERT INTO dbo.fxtb_Documents (xDocTypeID, xUserID, xDomainID, xDocName, xFileBytes)
-                VALUES (1, @u, dbo.fxfn_DomainID_get(@u), @name, @bytes) RETURNING xDocumentID", ("u", user), ("name", doc.FileName), ("bytes", doc.FileBytes));
+                VALUES (1, @u, dbo.fxfn_DomainID_get(@u), @name, @bytes) RETURNING xDocumentID", ("u", user), ("name", doc.FileName),
+                ("bytes", doc.FileBytes ?? File.ReadAllBytes(doc.AttachSourcePath)));
             Run("INSERT INTO dbo.fxtb_Messages_Docs VALUES (@id, @doc, @seq, @merge)", ("id", id), ("doc", documentID), ("seq", docSeq++), ("merge", doc.IsMerge));
         }
         foreach (TrackRec t in trackings ?? new TrackRec[0])

@@ -26,7 +26,7 @@ namespace BackEnd.Tests
             return Send(Url == null ? new Uri(new Uri(Site), url) : new Uri(Url, url), null);
         }
 
-        /// <summary>Posts the page's form with the pressed button; fields are name, value pairs.</summary>
+        /// <summary>Posts the page's form with the pressed button (null for a link's postback); fields are name, value pairs.</summary>
         public Device Post(string button, params string[] fields)
         {
             Dictionary<string, string> form = new Dictionary<string, string>();
@@ -46,8 +46,11 @@ namespace BackEnd.Tests
             {
                 if (fields[i + 1] == null) form.Remove(fields[i]); else form[fields[i]] = fields[i + 1];
             }
-            Match submit = Regex.Match(Html, @"<input[^>]*type=""submit""[^>]*name=""" + Regex.Escape(button) + @"""[^>]*value=""([^""]*)""");
-            form[button] = submit.Success ? WebUtility.HtmlDecode(submit.Groups[1].Value) : button;
+            if (button != null)
+            {
+                Match submit = Regex.Match(Html, @"<input[^>]*type=""submit""[^>]*name=""" + Regex.Escape(button) + @"""[^>]*value=""([^""]*)""");
+                form[button] = submit.Success ? WebUtility.HtmlDecode(submit.Groups[1].Value) : button;
+            }
             StringBuilder body = new StringBuilder();
             foreach (KeyValuePair<string, string> field in form)
             {

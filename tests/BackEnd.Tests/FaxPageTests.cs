@@ -13,9 +13,15 @@ namespace BackEnd.Tests
         }
 
         [Fact]
-        public void MainMenuContinueWithATypedFaxNumberGoesToTheScan()
+        public void MainMenuKeepsTheFaxFieldsAndContinueWithATypedFaxNumberGoesToTheScan()
         {
-            Device device = Device.LoggedIn().Post("btnContinue", "txtSubject", "Quote", "txtRecpName", "Ann", "txtRecpFax", "+1 555 9999");
+            Device device = Device.LoggedIn().Post("btnCoverPage", "txtSubject", "Quote", "txtNote", "Call me", "ddlPriority", "75", "chkHold", "on").Post("btnCancel");
+            Assert.Equal("Quote", device.Value("txtSubject"));
+            Assert.Equal("Call me", device.Text("txtNote"));
+            Assert.Contains("*High", device.Options("ddlPriority"));
+            Assert.True(device.Checked("chkHold"));
+
+            device.Post("btnContinue", "txtRecpName", "Ann", "txtRecpFax", "+1 555 9999");
 
             Assert.EndsWith("/scan.aspx", device.Url.AbsolutePath.ToLowerInvariant());
             Assert.Equal("application/vnd.talvitec.jfi+xml", device.Headers["Content-Type"]);
@@ -93,16 +99,21 @@ namespace BackEnd.Tests
             Assert.Equal("2/2", device.Text("lblPager"));
             Assert.Equal(new[] { "Irene Ives|Ives Insurance|+1 555 1101" }, device.Rows("grdAB"));
 
-            device.Post("btnSave", device.Names("chkSelect")[0], "on");
+            device.Post("btnPrevious", device.Names("chkSelect")[0], "on");
+            Assert.Equal(new[] { false, true }, device.Names("chkSelect").Take(2).Select(device.Checked));
+
+            device.Post("btnSave");
             Assert.Equal(new[] { "Bob Brown|Brown Logistics|+1 555 0401", "Irene Ives|Ives Insurance|+1 555 1101" }, Recipients(device));
         }
 
         [Fact]
         public void CompanyAddressBookSearchFiltersTheRows()
         {
-            Device device = Device.LoggedIn().Get("fxAddressBook.aspx").Post("btnSearch", "txtSearch", "chen");
+            Device device = Device.LoggedIn().Get("fxAddressBook.aspx").Post("btnNext").Post("btnSearch", "txtSearch", "555");
 
-            Assert.Equal(new[] { "Carol Chen|Chen Consulting|15550501" }, device.Rows("grdAB"));
+            Assert.Equal("1/2", device.Text("lblPager"));
+            Assert.Equal("Alice Archer|Archer Imports|+1 555 0301", device.Rows("grdAB")[0]);
+            Assert.Equal(new[] { "Carol Chen|Chen Consulting|15550501" }, device.Post("btnSearch", "txtSearch", "chen").Rows("grdAB"));
         }
 
         [Fact]
@@ -120,15 +131,24 @@ namespace BackEnd.Tests
         }
 
         [Fact]
-        public void RecipientsPageRemovesTheTickedOnes()
+        public void RecipientsPageRemovesTheTickedOnesOnEveryPage()
         {
             Device device = Device.LoggedIn().Get("fxAddressBook.aspx");
-            device.Post("btnSave", device.Names("chkSelect")[0], "on", device.Names("chkSelect")[1], "on");
+            device.Post("btnNext", device.Names("chkSelect").SelectMany(name => new[] { name, "on" }).ToArray());
+            device.Post("btnSave", device.Names("chkSelect")[0], "on");
             device.Get("fxRecipient.aspx");
+            Assert.Equal(8, device.Names("chkSelect").Count);
 
-            device.Post("btnRemove", device.Names("chkSelect")[0], "on");
+            device.Post(null, device.Names("chkSelect")[1], "on", "__EVENTTARGET", "grdAB", "__EVENTARGUMENT", "Page$2");
+            Assert.Contains("Irene Ives|Ives Insurance|+1 555 1101", device.Rows("grdAB"));
+            device.Post(null, device.Names("chkSelect")[0], "on", "__EVENTTARGET", "grdAB", "__EVENTARGUMENT", "Page$1");
+            Assert.Equal(new[] { false, true }, device.Names("chkSelect").Take(2).Select(device.Checked));
 
-            Assert.Equal(new[] { "Bob Brown|Brown Logistics|+1 555 0401" }, Recipients(device));
+            device.Post("btnRemove");
+            List<string> left = Recipients(device);
+            Assert.Equal(7, left.Count);
+            Assert.DoesNotContain("Bob Brown|Brown Logistics|+1 555 0401", left);
+            Assert.DoesNotContain("Irene Ives|Ives Insurance|+1 555 1101", left);
         }
     }
 }

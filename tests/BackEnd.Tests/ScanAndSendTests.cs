@@ -39,13 +39,16 @@ namespace BackEnd.Tests
             }
         }
 
-        internal static List<string> Query(string sql)
+        /// <summary>The rows of a query on one message, whose number is the parameter @no.</summary>
+        internal static List<string> Query(string sql, string messageNo)
         {
             List<string> rows = new List<string>();
             using (SqlConnection c = new SqlConnection(AppHelperTests.Database))
             {
                 c.Open();
-                using (SqlDataReader r = new SqlCommand(sql, c).ExecuteReader())
+                SqlCommand command = new SqlCommand(sql, c);
+                command.Parameters.AddWithValue("@no", long.Parse(messageNo));
+                using (SqlDataReader r = command.ExecuteReader())
                 {
                     while (r.Read())
                     {
@@ -62,10 +65,11 @@ namespace BackEnd.Tests
         public void ScannedFaxIsSentWithItsCoverPageRecipientsAndOptions()
         {
             // FXFax's rules are checked on what reaches the fax server: raw numbers go as address
-            // type 9 and others as 2, the cover page by its id, the scan as bytes.
+            // type 9 and others as 2, the cover page by its id, the scan's bytes, the notify address
+            // for each recipient.
             Device device = Device.LoggedIn();
             device.Get("fxCoverPage.aspx").Post("btnSave", "rbtCoverPage", "1");
-            device.Get("fxFaxOption.aspx").Post("btnSave", "txtBilling", "B-42", "txtTrackingInfo", "T-42");
+            device.Get("fxFaxOption.aspx").Post("btnSave", "txtNotifyEmail", "me@example.com", "txtBilling", "B-42", "txtTrackingInfo", "T-42");
             device.Get("fxManualEntry.aspx").Post("btnSave", "txtRecpName", "Ann", "txtFaxNo", "+1 555 0888");
             device.Get("fxMainMenu.aspx").Post("btnContinue", "txtSubject", "Contract", "txtRecpName", "Raw", "txtRecpFax", "5550999");
             Assert.Contains("jt:JobTemplate", device.Html);
@@ -78,10 +82,11 @@ namespace BackEnd.Tests
             Assert.Contains("Message submitted to WelsaRix. Message No: ", confirm);
             string messageNo = confirm.Substring(confirm.IndexOf("Message No: ", StringComparison.Ordinal) + 12).Split(' ')[0];
             Assert.Contains("Message No: " + messageNo + " -- Status: In Queue", confirm);
-            Assert.Equal(new[] { "Contract|B-42|John Smith" }, Query("SELECT xSubject, xBillingCode, xSenderName FROM fxtb_Messages WHERE xMessageID = " + messageNo));
-            Assert.Equal(new[] { "Ann|+1 555 0888|2", "Raw|5550999|9" }, Query("SELECT xRecpName, xMsgDisplayAddr, xAddressTypeID FROM fxtb_Messages_Transacts WHERE xMessageID = " + messageNo + " ORDER BY xMsgTransactSeq"));
-            Assert.Equal(new[] { "1|True|", "2|False|10" }, Query("SELECT md.xDocSeq, md.xIsMerge, length(d.xFileBytes) FROM fxtb_Messages_Docs md JOIN fxtb_Documents d ON d.xDocumentID = md.xDocumentID WHERE md.xMessageID = " + messageNo + " ORDER BY md.xDocSeq"));
-            Assert.Equal(new[] { "T-42" }, Query("SELECT xTrackValue FROM fxtb_Messages_Tracking WHERE xMessageID = " + messageNo));
+            Assert.Equal(new[] { "Contract|B-42|John Smith" }, Query("SELECT xSubject, xBillingCode, xSenderName FROM fxtb_Messages WHERE xMessageID = @no", messageNo));
+            Assert.Equal(new[] { "Ann|+1 555 0888|2", "Raw|5550999|9" }, Query("SELECT xRecpName, xMsgDisplayAddr, xAddressTypeID FROM fxtb_Messages_Transacts WHERE xMessageID = @no ORDER BY xMsgTransactSeq", messageNo));
+            Assert.Equal(new[] { "1|True|", "2|False|10" }, Query("SELECT md.xDocSeq, md.xIsMerge, length(d.xFileBytes) FROM fxtb_Messages_Docs md JOIN fxtb_Documents d ON d.xDocumentID = md.xDocumentID WHERE md.xMessageID = @no ORDER BY md.xDocSeq", messageNo));
+            Assert.Equal(new[] { "Ann|1|me@example.com", "Raw|1|me@example.com" }, Query("SELECT t.xRecpName, n.xAddressTypeID, n.xDisplayAddress FROM fxtb_Messages_Transacts t JOIN fxtb_Messages_Transacts_Notify n ON n.xMsgTransactID = t.xMsgTransactID WHERE t.xMessageID = @no ORDER BY t.xMsgTransactSeq", messageNo));
+            Assert.Equal(new[] { "T-42" }, Query("SELECT xTrackValue FROM fxtb_Messages_Tracking WHERE xMessageID = @no", messageNo));
             Assert.Equal(before, Directory.GetFiles(scans, "*.tif").Length);
 
             // Start Over on the confirmation page clears the recipients and the cover page.

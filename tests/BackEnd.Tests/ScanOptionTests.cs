@@ -22,11 +22,16 @@ namespace BackEnd.Tests
             Device device = AtScan(Device.UserAgent).Get("OptionScanParameters.aspx");
             Assert.Contains("*" + Res.Resolution_Dpi200, device.Options("resolutionDropDownList"));
 
-            device.Post("goToTopButton", "resolutionDropDownList", Res.Resolution_Dpi300);
-            Assert.Contains("*" + Res.Resolution_Dpi300, device.Get("OptionScanParameters.aspx").Options("resolutionDropDownList"));
+            // Each button is pressed with its rendered label, which holds markup such as "<br>".
+            device.Post("ButtonCompressionParameters", "resolutionDropDownList", Res.Resolution_Dpi300);
+            device.Post("optionScanParameterButton", "DropDownListCompressionBilevel", Res.Compression_Bilevel_MMR);
+            Assert.Contains("*" + Res.Resolution_Dpi300, device.Options("resolutionDropDownList"));
+            Assert.Equal("application/vnd.talvitec.jfi+xml", device.Post("scanButton").Headers["Content-Type"]);
 
-            device.Get("CompressionParameters.aspx").Post("goToTopButton", "DropDownListCompressionBilevel", Res.Compression_Bilevel_MMR);
-            Assert.Contains("*" + Res.Compression_Bilevel_MMR, device.Get("CompressionParameters.aspx").Options("DropDownListCompressionBilevel"));
+            device.Get("CompressionParameters.aspx");
+            Assert.Contains("*" + Res.Compression_Bilevel_MMR, device.Options("DropDownListCompressionBilevel"));
+            Assert.Equal("application/vnd.talvitec.jfi+xml", device.Post("scanButton").Headers["Content-Type"]);
+            Assert.NotNull(device.Get("OptionScanParameters.aspx").Post("goToTopButton").Value("txtSubject"));
         }
 
         [Fact]
