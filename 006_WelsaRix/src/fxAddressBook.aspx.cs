@@ -12,7 +12,6 @@ using System.Security.Cryptography;
 using System.Collections.Generic;
 using System.Configuration;
 using TalviTec.AIP.Solution.WelsaRix.AP4.Print;
-using TalviTec.AIP.Solution.WelsaRix.AP4.Print;
 
 public partial class fxAddressBook : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {

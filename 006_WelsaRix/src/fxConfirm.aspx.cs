@@ -10,7 +10,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Collections.Generic;
 using TalviTec.AIP.Solution.WelsaRix.AP4.Print;
-using TalviTec.AIP.Solution.WelsaRix.AP4.Print;
 
 public partial class fxConfirm : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {

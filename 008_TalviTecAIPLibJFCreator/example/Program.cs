@@ -32,21 +32,21 @@ class Program
         FileFormat format = FileFormat.TIFF_Multi;
         string userString = "ScanDocument\n" + format;
 
-        using (FileStream output = File.Create(args[1]))
+        // The flow is built in memory first, so a flow that throws leaves no file behind.
+        MemoryStream output = new MemoryStream();
+        if (ftpUrl == null)
         {
-            if (ftpUrl == null)
-            {
-                ScanInvokeSwA flow = new ScanInvokeSwA(device, new InvokeSwARequiredParameter(format, "1", service, "1", false, null));
-                flow.UserString = userString;
-                flow.WriteTo(output);
-            }
-            else
-            {
-                ScanFileTransferInvoke flow = new ScanFileTransferInvoke(device, new FileTransferInvokeRequiredParameter(format, "1", ftpUrl, ftpPath, service, "1", false, null));
-                flow.UserString = userString;
-                flow.WriteTo(output);
-            }
+            ScanInvokeSwA flow = new ScanInvokeSwA(device, new InvokeSwARequiredParameter(format, "1", service, "1", false, null));
+            flow.UserString = userString;
+            flow.WriteTo(output);
         }
+        else
+        {
+            ScanFileTransferInvoke flow = new ScanFileTransferInvoke(device, new FileTransferInvokeRequiredParameter(format, "1", ftpUrl, ftpPath, service, "1", false, null));
+            flow.UserString = userString;
+            flow.WriteTo(output);
+        }
+        File.WriteAllBytes(args[1], output.ToArray());
         Console.WriteLine("Job flow for SJFI " + device.SJFI + " written to " + args[1]);
         return 0;
     }

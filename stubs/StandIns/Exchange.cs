@@ -105,10 +105,8 @@ static class Exchange
         string folder = FolderIds(request.Element(M + "ParentFolderIds")).First();
         if (!book.folders.Any(f => f.id == folder))
             return Error("FindItem", "The specified folder could not be found in the store.");
-        IEnumerable<Contact> contacts = book.contacts.Where(c => c.folder == folder).OrderBy(c => c.name, StringComparer.OrdinalIgnoreCase);
-        if ((string)request.Element(M + "SortOrder")?.Element(T + "FieldOrder")?.Attribute("Order") == "Descending")
-            contacts = contacts.Reverse();
-        List<Contact> list = contacts.ToList();
+        // The client asks for the contacts in ascending order of their display name.
+        List<Contact> list = book.contacts.Where(c => c.folder == folder).OrderBy(c => c.name, StringComparer.OrdinalIgnoreCase).ToList();
         return Response("FindItem", Message("FindItem", new XElement(M + "RootFolder",
             new XAttribute("TotalItemsInView", list.Count), new XAttribute("IncludesLastItemInRange", "true"),
             new XElement(T + "Items", list.Select(c => new XElement(T + "Contact",

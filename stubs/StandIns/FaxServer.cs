@@ -25,29 +25,11 @@ public interface IWfApi
 [ServiceContract(Name = "wfDispatcher", Namespace = "http://tempuri.org/")]
 public interface IWfDispatcher
 {
-    [OperationContract] string ServerStatus();
-    [OperationContract] void InvokeGateway(string agentID, string licStatus, string evalInfo, string plkGW);
-    [OperationContract] string QuerySchedule();
-    [OperationContract] QJob GetEmailQueue();
-    [OperationContract] QJob GetFtpQueue();
-    [OperationContract] QJob GetHttpQueue();
-    [OperationContract] QJob GetFileQueue();
-    [OperationContract] QJob GetPrintQueue();
-    [OperationContract] QJob GetInternalQueue();
-    [OperationContract] bool DispatcherSendMessage(QJob qjob, int type);
-    [OperationContract] bool FilterGateway(int gType, string email);
-    [OperationContract] long AuthenticateGateway(int gType, string email);
-    [OperationContract] string SendFax(long userID, string senderName, string subject, string note, int priority, bool isRawFax, string[] recpName, string[] recpAddress, string[] documentName, object[] documentBytes);
-    [OperationContract] string SendMessage(string userID, string senderName, string senderCompName, string subject, string note, string billingCode, string scheduleDate, int priority, bool isOnHold, bool mss, bool msf, bool useDefaultCP, string[] trackLabels, string[] trackValues, string[] recpName, string[] recpCompName, string[] recpAddress, bool[] recpRawFax, bool[] recpEmail, string[] recpNotifyAddr, bool[] recpIsRRFOn, bool[] recpIsRRSOn, string[] docNames, string[] docPaths, object[] docBytes, bool[] docIsMerges);
     [OperationContract] string Send(string userID, string senderName, string senderCompName, string subject, string note, string billingCode, int priority, string scheduleDate, bool isOnHold, bool mss, bool msf, bool useDefaultNotify, bool useDefaultCP, OBDocument[] documents, OBRecipient[] recipients, TrackRec[] trackings);
-    [OperationContract] string SendEmail(string userID, string senderEmail, string recpEmail, string subject, string note);
-    [OperationContract] object[] PurgeItems(string ID, bool debug);
-    [OperationContract] void AutoSync(string id);
 }
 
 static class Contracts { public const string Msg = "http://schemas.datacontract.org/2004/07/GARTEVIO3.Entity.Msg"; }
 
-[DataContract(Namespace = Contracts.Msg)] public class QJob { }
 [DataContract(Namespace = Contracts.Msg), KnownType(typeof(TrackRec))]
 public class TrackCfg { [DataMember] public string DisplayLabel; }
 [DataContract(Namespace = Contracts.Msg)]
@@ -76,8 +58,12 @@ public class OBNotify { [DataMember] public int AddressTypeID; [DataMember] publ
 class FaxServer : IWfApi, IWfDispatcher
 {
     public const string Database = "Host=127.0.0.1;Port=5432;Username=welsarix;Password=welsarix;Database=gartevio";
-    // The transaction status names the fax server shows for a message.
-    static readonly string[] Statuses = { "Completed", "Failed", "Blocked", "Processing", "Re-Attempting", "In Queue", "In Schedule", "Sending", "Receiving", "Rendering" };
+    // The transaction status names the fax server shows for a message; Send stores 5, or 19 for a held fax.
+    static readonly Dictionary<int, string> Statuses = new()
+    {
+        [0] = "Completed", [1] = "Failed", [2] = "Blocked", [3] = "Processing", [4] = "Re-Attempting", [5] = "In Queue",
+        [6] = "In Schedule", [7] = "Sending", [8] = "Receiving", [9] = "Rendering", [19] = "On Hold - Message",
+    };
 
     public static void Map(WebApplication app)
     {
@@ -117,7 +103,7 @@ class FaxServer : IWfApi, IWfDispatcher
         using NpgsqlDataReader r = command.ExecuteReader();
         if (!r.Read()) return "";
         string Text(int i) => r.IsDBNull(i) ? "" : Convert.ToString(r.GetValue(i), System.Globalization.CultureInfo.InvariantCulture);
-        string status = r.IsDBNull(1) ? "" : r.GetInt32(1) < Statuses.Length ? Statuses[r.GetInt32(1)] : r.GetInt32(1).ToString();
+        string status = r.IsDBNull(1) ? "" : Statuses.TryGetValue(r.GetInt32(1), out string name) ? name : r.GetInt32(1).ToString();
         return new XElement("Message",
             new XElement("MessageNo", Text(0)), new XElement("Status", status), new XElement("Subject", Text(2)),
             new XElement("CreatedDate", r.GetDateTime(3).ToString("yyyy-MM-dd HH:mm:ss")), new XElement("PageCount", r.IsDBNull(4) ? "0" : Text(4)),
@@ -130,8 +116,6 @@ class FaxServer : IWfApi, IWfDispatcher
             WHERE md.xMessageID = @id AND d.xFileBytes IS NOT NULL ORDER BY md.xDocSeq LIMIT 1", ("id", long.TryParse(msgID, out long id) ? id : -1));
         return fileBytes == null ? "Message " + msgID + " has no document to download." : "";
     }
-
-    public string ServerStatus() => "Running";
 
     public string Send(string userID, string senderName, string senderCompName, string subject, string note, string billingCode, int priority, string scheduleDate, bool isOnHold, bool mss, bool msf, bool useDefaultNotify, bool useDefaultCP, OBDocument[] documents, OBRecipient[] recipients, TrackRec[] trackings)
     {
@@ -177,24 +161,6 @@ class FaxServer : IWfApi, IWfDispatcher
         tx.Commit();
         return id.ToString();
     }
-
-    static FaultException Refused(string operation) => new FaultException(operation + " is not offered by the fax server stand-in.");
-    public void InvokeGateway(string agentID, string licStatus, string evalInfo, string plkGW) => throw Refused("InvokeGateway");
-    public string QuerySchedule() => throw Refused("QuerySchedule");
-    public QJob GetEmailQueue() => throw Refused("GetEmailQueue");
-    public QJob GetFtpQueue() => throw Refused("GetFtpQueue");
-    public QJob GetHttpQueue() => throw Refused("GetHttpQueue");
-    public QJob GetFileQueue() => throw Refused("GetFileQueue");
-    public QJob GetPrintQueue() => throw Refused("GetPrintQueue");
-    public QJob GetInternalQueue() => throw Refused("GetInternalQueue");
-    public bool DispatcherSendMessage(QJob qjob, int type) => throw Refused("DispatcherSendMessage");
-    public bool FilterGateway(int gType, string email) => throw Refused("FilterGateway");
-    public long AuthenticateGateway(int gType, string email) => throw Refused("AuthenticateGateway");
-    public string SendFax(long userID, string senderName, string subject, string note, int priority, bool isRawFax, string[] recpName, string[] recpAddress, string[] documentName, object[] documentBytes) => throw Refused("SendFax");
-    public string SendMessage(string userID, string senderName, string senderCompName, string subject, string note, string billingCode, string scheduleDate, int priority, bool isOnHold, bool mss, bool msf, bool useDefaultCP, string[] trackLabels, string[] trackValues, string[] recpName, string[] recpCompName, string[] recpAddress, bool[] recpRawFax, bool[] recpEmail, string[] recpNotifyAddr, bool[] recpIsRRFOn, bool[] recpIsRRSOn, string[] docNames, string[] docPaths, object[] docBytes, bool[] docIsMerges) => throw Refused("SendMessage");
-    public string SendEmail(string userID, string senderEmail, string recpEmail, string subject, string note) => throw Refused("SendEmail");
-    public object[] PurgeItems(string ID, bool debug) => throw Refused("PurgeItems");
-    public void AutoSync(string id) => throw Refused("AutoSync");
 
     // A white PNG: greyscale, 8 bits, stored (uncompressed) deflate blocks.
     static byte[] BlankPng(int width, int height)

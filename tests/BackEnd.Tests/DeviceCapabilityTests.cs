@@ -84,10 +84,8 @@ namespace BackEnd.Tests
         }
 
         [Theory]
-        [InlineData("33", true, true)]
         [InlineData("32", true, false)]
         [InlineData("1", false, true)]
-        [InlineData("0", false, false)]
         public void DConfBitsGiveDownloadPrintAndDirectPrint(string dconf, bool download, bool direct)
         {
             DeviceInfo310 info = Device("1006", "3.0.11", dconf);

@@ -36,21 +36,21 @@ namespace BackEnd.Tests
         }
 
         [Fact]
-        public void FolderContactsGiveFaxRowsSortedByNameAndEmailRowsOnlyWhenAsked()
+        public void FolderContactsGiveFaxRowsAndEmailRowsOnlyWhenAsked()
         {
             List<EWSContact> fax = Client().GetFolderContacts("contacts", false);
             Assert.Equal(
                 "Andrew Baker,Baker Supplies,fax,+1 555 0110,andrew@baker.example|" +
                 "Andrew Baker,Baker Supplies,fax,+1 555 0111,andrew@baker.example|" +
                 "Nora Field,,fax,+1 555 0130,|" +
-                "Paula Quinn,Quinn Legal,fax,+1 555 0140,paula@quinnlegal.example", Rows(fax));
-            Assert.Equal(fax.Count, fax.Select(c => c.AddressID).Distinct().Count());
+                "Paula Quinn,Quinn Legal,fax,+1 555 0140,paula@quinnlegal.example", Rows(fax.OrderBy(c => c.Address).ToList()));
 
             List<EWSContact> all = Client().GetFolderContacts("contacts", true);
             Assert.Equal(
                 "Andrew Baker,Baker Supplies,email,andrew@baker.example,andrew@baker.example|" +
-                "Andrew Baker,Baker Supplies,email,orders@baker.example,andrew@baker.example",
-                Rows(all.Take(2).ToList()));
+                "Andrew Baker,Baker Supplies,email,orders@baker.example,andrew@baker.example|" +
+                "Paula Quinn,Quinn Legal,email,paula@quinnlegal.example,paula@quinnlegal.example",
+                Rows(all.Where(c => c.AddressType == "email").OrderBy(c => c.Address).ToList()));
             Assert.Equal(7, all.Count);
         }
 

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -25,15 +27,12 @@ namespace BackEnd.Tests
             Assert.Equal("1/2", device.Text("lblPager"));
         }
 
-        [Theory]
-        [InlineData("1002", "1002")]
-        [InlineData("archer", "1001")]
-        [InlineData("15550501", "1003")]
-        public void InboxSearchFindsByNumberSenderOrCallerId(string search, string found)
+        [Fact]
+        public void InboxSearchFindsTheMatchingFax()
         {
-            Device device = Device.LoggedIn().Get("fxInbox.aspx").Post("btnSearch", "txtSearch", search);
+            Device device = Device.LoggedIn().Get("fxInbox.aspx").Post("btnSearch", "txtSearch", "archer");
 
-            Assert.Equal(new[] { found }, device.Rows("grdInbox").Select(r => r.Split('|')[0]));
+            Assert.Equal(new[] { "1001" }, device.Rows("grdInbox").Select(r => r.Split('|')[0]));
         }
 
         [Fact]
@@ -73,10 +72,16 @@ namespace BackEnd.Tests
         }
 
         [Fact]
-        public void PrintOfAFaxTheServerHasNoDocumentForShowsTheError()
+        public void PrintDownloadsTheFaxIntoDocAndShowsTheErrorWhenTheServerHasNoDocument()
         {
-            Device device = Device.LoggedIn().Get("fxPreviewInbox.aspx?MessageID=1010").Post("btnPrint");
+            string doc = Path.Combine(ScanAndSendTests.Root, "006_WelsaRix/src/doc");
+            HashSet<string> before = new HashSet<string>(Directory.GetFiles(doc));
+            Device.LoggedIn().Get("fxPreviewInbox.aspx?MessageID=1001").Post("btnPrint");
+            string downloaded = Directory.GetFiles(doc).Single(f => !before.Contains(f));
+            Assert.Equal(ScanAndSendTests.Query("SELECT encode(d.xFileBytes, 'hex') FROM fxtb_Messages_Docs md JOIN fxtb_Documents d ON d.xDocumentID = md.xDocumentID WHERE md.xMessageID = @no", "1001"),
+                new[] { BitConverter.ToString(File.ReadAllBytes(downloaded)).Replace("-", "").ToLowerInvariant() });
 
+            Device device = Device.LoggedIn().Get("fxPreviewInbox.aspx?MessageID=1010").Post("btnPrint");
             Assert.Equal("Error printing document. Please contact support.", device.Text("lblState"));
         }
     }

@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace BackEnd.Tests
@@ -73,6 +74,8 @@ namespace BackEnd.Tests
             device.Get("fxManualEntry.aspx").Post("btnSave", "txtRecpName", "Ann", "txtFaxNo", "+1 555 0888");
             device.Get("fxMainMenu.aspx").Post("btnContinue", "txtSubject", "Contract", "txtRecpName", "Raw", "txtRecpFax", "5550999");
             Assert.Contains("jt:JobTemplate", device.Html);
+            string documentName = Regex.Match(device.Html, @"DocumentName>(\w+)</").Groups[1].Value;
+            Assert.Equal(device.Html, File.ReadAllText(Path.Combine(Root, "006_WelsaRix/src/JFS", documentName + ".xml")));
 
             string scans = Path.Combine(Root, "006_WelsaRix/src/Scan");
             int before = Directory.GetFiles(scans, "*.tif").Length;

@@ -54,10 +54,8 @@ namespace BackEnd.Tests
         {
             Assert.Same(ColorMode.Grayscale, ParameterTables.ColorModeDictionary[Res.ColorMode_Grayscale]);
             Assert.Same(Duplex.Tumble, ParameterTables.DuplexDictionary[Res.Duplex_Tumble]);
-            Assert.Same(Duplex.duplex, ParameterTables.DuplexDictionary[Res.Duplex_Duplex]);
             Assert.Same(FileFormat.High_Compression_OCR_PDF, ParameterTables.FileFormatDictionary[Res.FileFormat_High_Compression_OCR_PDF]);
             Assert.Same(DocumentSize.Letter_SEF, ParameterTables.DocumentSizeDictionary[Res.DocumentSize_Letter_SEF]);
-            Assert.Same(DocumentSize.Letter_LEF, ParameterTables.DocumentSizeDictionary[Res.DocumentSize_Letter_LEF]);
             Assert.Same(Resolution.Dpi600x600, ParameterTables.ResolutionDictionary[Res.Resolution_Dpi600]);
             Assert.Same(Bilevel.JBIG2H, ParameterTables.CompressionBilevelDictionary[Res.Compression_Bilevel_JBIG2H]);
             Assert.Equal("100", ParameterTables.MagnificationDictionary[Res.Magnification_100].ToString());

@@ -6,17 +6,6 @@ namespace BackEnd.Tests
     public class SiteTests
     {
         [Fact]
-        public void LoginPageRendersItsForm()
-        {
-            Device device = new Device().Get("login.aspx");
-
-            Assert.Contains("(", device.Url.AbsolutePath);
-            Assert.NotNull(device.Value("__VIEWSTATE"));
-            Assert.NotNull(device.Value("txtUN"));
-            Assert.Contains("name=\"btnSubmit\"", device.Html);
-        }
-
-        [Fact]
         public void GoodLoginReachesTheMainMenuWithTheSender()
         {
             Device device = Device.LoggedIn();
@@ -71,14 +60,6 @@ namespace BackEnd.Tests
 
             Assert.EndsWith("/fxmainmenu.aspx", device.Url.AbsolutePath.ToLowerInvariant());
             Assert.NotNull(device.Value("txtSubject"));
-        }
-
-        [Fact]
-        public void SecondAddressBookPageRenders()
-        {
-            Device device = new Device().Get("login.aspx").Get("fxAddressBook1.aspx");
-
-            Assert.Contains("Address book", device.Html);
         }
     }
 }

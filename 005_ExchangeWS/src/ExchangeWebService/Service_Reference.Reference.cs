@@ -122,9 +122,6 @@ namespace ExchangeWS.ExchangeWebService {
     public enum ExchangeVersionType {
         
         /// <remarks/>
-        Exchange2007,
-        
-        /// <remarks/>
         Exchange2007_SP1,
     }
     
@@ -149,8 +146,6 @@ namespace ExchangeWS.ExchangeWebService {
         
         private string idField;
         
-        private string changeKeyField;
-        
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
         public string Id {
@@ -159,17 +154,6 @@ namespace ExchangeWS.ExchangeWebService {
             }
             set {
                 this.idField = value;
-            }
-        }
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public string ChangeKey {
-            get {
-                return this.changeKeyField;
-            }
-            set {
-                this.changeKeyField = value;
             }
         }
     }
@@ -214,12 +198,6 @@ namespace ExchangeWS.ExchangeWebService {
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/exchange/services/2006/types")]
     public enum DefaultShapeNamesType {
-        
-        /// <remarks/>
-        IdOnly,
-        
-        /// <remarks/>
-        Default,
         
         /// <remarks/>
         AllProperties,
@@ -517,9 +495,6 @@ namespace ExchangeWS.ExchangeWebService {
         
         /// <remarks/>
         Ascending,
-        
-        /// <remarks/>
-        Descending,
     }
     
     /// <remarks/>
@@ -530,12 +505,6 @@ namespace ExchangeWS.ExchangeWebService {
         
         /// <remarks/>
         Shallow,
-        
-        /// <remarks/>
-        Deep,
-        
-        /// <remarks/>
-        SoftDeleted,
     }
     
     /// <remarks/>
@@ -546,12 +515,6 @@ namespace ExchangeWS.ExchangeWebService {
         
         /// <remarks/>
         Shallow,
-        
-        /// <remarks/>
-        SoftDeleted,
-        
-        /// <remarks/>
-        Associated,
     }
     
     /// <remarks/>
@@ -568,13 +531,9 @@ namespace ExchangeWS.ExchangeWebService {
         
         private FolderIdType parentFolderIdField;
         
-        private string folderClassField;
-        
         private string displayNameField;
         
         private int childFolderCountField;
-        
-        private bool childFolderCountFieldSpecified;
         
         /// <remarks/>
         public FolderIdType FolderId {
@@ -597,16 +556,6 @@ namespace ExchangeWS.ExchangeWebService {
         }
         
         /// <remarks/>
-        public string FolderClass {
-            get {
-                return this.folderClassField;
-            }
-            set {
-                this.folderClassField = value;
-            }
-        }
-        
-        /// <remarks/>
         public string DisplayName {
             get {
                 return this.displayNameField;
@@ -623,17 +572,6 @@ namespace ExchangeWS.ExchangeWebService {
             }
             set {
                 this.childFolderCountField = value;
-            }
-        }
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool ChildFolderCountSpecified {
-            get {
-                return this.childFolderCountFieldSpecified;
-            }
-            set {
-                this.childFolderCountFieldSpecified = value;
             }
         }
     }
@@ -666,10 +604,6 @@ namespace ExchangeWS.ExchangeWebService {
         
         private BaseFolderType[] foldersField;
         
-        private int totalItemsInViewField;
-        
-        private bool includesLastItemInRangeField;
-        
         /// <remarks/>
         [System.Xml.Serialization.XmlArrayItemAttribute("ContactsFolder", typeof(ContactsFolderType), Namespace="http://schemas.microsoft.com/exchange/services/2006/types", IsNullable=false)]
         [System.Xml.Serialization.XmlArrayItemAttribute("Folder", typeof(FolderType), Namespace="http://schemas.microsoft.com/exchange/services/2006/types", IsNullable=false)]
@@ -679,28 +613,6 @@ namespace ExchangeWS.ExchangeWebService {
             }
             set {
                 this.foldersField = value;
-            }
-        }
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public int TotalItemsInView {
-            get {
-                return this.totalItemsInViewField;
-            }
-            set {
-                this.totalItemsInViewField = value;
-            }
-        }
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public bool IncludesLastItemInRange {
-            get {
-                return this.includesLastItemInRangeField;
-            }
-            set {
-                this.includesLastItemInRangeField = value;
             }
         }
     }
@@ -959,8 +871,6 @@ namespace ExchangeWS.ExchangeWebService {
         
         private int totalItemsInViewField;
         
-        private bool includesLastItemInRangeField;
-        
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute("Items", typeof(ArrayOfRealItemsType))]
         public object Item {
@@ -980,17 +890,6 @@ namespace ExchangeWS.ExchangeWebService {
             }
             set {
                 this.totalItemsInViewField = value;
-            }
-        }
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public bool IncludesLastItemInRange {
-            get {
-                return this.includesLastItemInRangeField;
-            }
-            set {
-                this.includesLastItemInRangeField = value;
             }
         }
     }
@@ -1192,8 +1091,6 @@ namespace ExchangeWS.ExchangeWebService {
         
         private string messageTextField;
         
-        private string responseCodeField;
-        
         private ResponseClassType responseClassField;
         
         /// <remarks/>
@@ -1203,16 +1100,6 @@ namespace ExchangeWS.ExchangeWebService {
             }
             set {
                 this.messageTextField = value;
-            }
-        }
-        
-        /// <remarks/>
-        public string ResponseCode {
-            get {
-                return this.responseCodeField;
-            }
-            set {
-                this.responseCodeField = value;
             }
         }
         

@@ -66,23 +66,10 @@ namespace FXDIS {
     [System.Runtime.Serialization.DataContractAttribute(Name="TrackCfg", Namespace="http://schemas.datacontract.org/2004/07/GARTEVIO3.Entity.Msg")]
     [System.SerializableAttribute()]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(FXDIS.TrackRec))]
-    public class TrackCfg : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
-        
-        [System.NonSerializedAttribute()]
-        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
+    public class TrackCfg : object, System.ComponentModel.INotifyPropertyChanged {
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private string DisplayLabelField;
-        
-        [global::System.ComponentModel.BrowsableAttribute(false)]
-        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
-            get {
-                return this.extensionDataField;
-            }
-            set {
-                this.extensionDataField = value;
-            }
-        }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
         public string DisplayLabel {
@@ -111,404 +98,82 @@ namespace FXDIS {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
     [System.Runtime.Serialization.DataContractAttribute(Name="QJob", Namespace="http://schemas.datacontract.org/2004/07/GARTEVIO3.Entity.Msg")]
     [System.SerializableAttribute()]
-    public class QJob : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
-        
-        [System.NonSerializedAttribute()]
-        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
-        
-        [global::System.ComponentModel.BrowsableAttribute(false)]
-        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
-            get {
-                return this.extensionDataField;
-            }
-            set {
-                this.extensionDataField = value;
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
+    public class QJob {
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
     [System.Runtime.Serialization.DataContractAttribute(Name="OBDocument", Namespace="http://schemas.datacontract.org/2004/07/GARTEVIO3.Entity.Msg")]
     [System.SerializableAttribute()]
-    public class OBDocument : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
-        
-        [System.NonSerializedAttribute()]
-        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
-        
-        [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private string AttachSourcePathField;
-        
-        [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private FXDIS.DocTypes DocTypeField;
-        
-        [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private long DocumentIDField;
-        
-        [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private byte[] FileBytesField;
-        
-        [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private string FileNameField;
-        
-        [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private bool IsMergeField;
-        
-        [global::System.ComponentModel.BrowsableAttribute(false)]
-        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
-            get {
-                return this.extensionDataField;
-            }
-            set {
-                this.extensionDataField = value;
-            }
-        }
+    public class OBDocument {
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public string AttachSourcePath {
-            get {
-                return this.AttachSourcePathField;
-            }
-            set {
-                if ((object.ReferenceEquals(this.AttachSourcePathField, value) != true)) {
-                    this.AttachSourcePathField = value;
-                    this.RaisePropertyChanged("AttachSourcePath");
-                }
-            }
-        }
+        public string AttachSourcePath { get; set; }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public FXDIS.DocTypes DocType {
-            get {
-                return this.DocTypeField;
-            }
-            set {
-                if ((this.DocTypeField.Equals(value) != true)) {
-                    this.DocTypeField = value;
-                    this.RaisePropertyChanged("DocType");
-                }
-            }
-        }
+        public FXDIS.DocTypes DocType { get; set; }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public long DocumentID {
-            get {
-                return this.DocumentIDField;
-            }
-            set {
-                if ((this.DocumentIDField.Equals(value) != true)) {
-                    this.DocumentIDField = value;
-                    this.RaisePropertyChanged("DocumentID");
-                }
-            }
-        }
+        public long DocumentID { get; set; }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public byte[] FileBytes {
-            get {
-                return this.FileBytesField;
-            }
-            set {
-                if ((object.ReferenceEquals(this.FileBytesField, value) != true)) {
-                    this.FileBytesField = value;
-                    this.RaisePropertyChanged("FileBytes");
-                }
-            }
-        }
+        public byte[] FileBytes { get; set; }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public string FileName {
-            get {
-                return this.FileNameField;
-            }
-            set {
-                if ((object.ReferenceEquals(this.FileNameField, value) != true)) {
-                    this.FileNameField = value;
-                    this.RaisePropertyChanged("FileName");
-                }
-            }
-        }
+        public string FileName { get; set; }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public bool IsMerge {
-            get {
-                return this.IsMergeField;
-            }
-            set {
-                if ((this.IsMergeField.Equals(value) != true)) {
-                    this.IsMergeField = value;
-                    this.RaisePropertyChanged("IsMerge");
-                }
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
+        public bool IsMerge { get; set; }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
     [System.Runtime.Serialization.DataContractAttribute(Name="OBRecipient", Namespace="http://schemas.datacontract.org/2004/07/GARTEVIO3.Entity.Msg")]
     [System.SerializableAttribute()]
-    public class OBRecipient : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
-        
-        [System.NonSerializedAttribute()]
-        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
-        
-        [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private int AddressTypeField;
-        
-        [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private string CanonicalAddrField;
-        
-        [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private string CompanyNameField;
-        
-        [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private int ContactTypeIDField;
-        
-        [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private string DisplayAddrField;
-        
-        [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private bool IsRRFOnField;
-        
-        [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private bool IsRRSOnField;
-        
-        [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private string NameField;
-        
-        [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private FXDIS.OBNotify[] NotifyListField;
-        
-        [global::System.ComponentModel.BrowsableAttribute(false)]
-        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
-            get {
-                return this.extensionDataField;
-            }
-            set {
-                this.extensionDataField = value;
-            }
-        }
+    public class OBRecipient {
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public int AddressType {
-            get {
-                return this.AddressTypeField;
-            }
-            set {
-                if ((this.AddressTypeField.Equals(value) != true)) {
-                    this.AddressTypeField = value;
-                    this.RaisePropertyChanged("AddressType");
-                }
-            }
-        }
+        public int AddressType { get; set; }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public string CanonicalAddr {
-            get {
-                return this.CanonicalAddrField;
-            }
-            set {
-                if ((object.ReferenceEquals(this.CanonicalAddrField, value) != true)) {
-                    this.CanonicalAddrField = value;
-                    this.RaisePropertyChanged("CanonicalAddr");
-                }
-            }
-        }
+        public string CanonicalAddr { get; set; }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public string CompanyName {
-            get {
-                return this.CompanyNameField;
-            }
-            set {
-                if ((object.ReferenceEquals(this.CompanyNameField, value) != true)) {
-                    this.CompanyNameField = value;
-                    this.RaisePropertyChanged("CompanyName");
-                }
-            }
-        }
+        public string CompanyName { get; set; }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public int ContactTypeID {
-            get {
-                return this.ContactTypeIDField;
-            }
-            set {
-                if ((this.ContactTypeIDField.Equals(value) != true)) {
-                    this.ContactTypeIDField = value;
-                    this.RaisePropertyChanged("ContactTypeID");
-                }
-            }
-        }
+        public int ContactTypeID { get; set; }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public string DisplayAddr {
-            get {
-                return this.DisplayAddrField;
-            }
-            set {
-                if ((object.ReferenceEquals(this.DisplayAddrField, value) != true)) {
-                    this.DisplayAddrField = value;
-                    this.RaisePropertyChanged("DisplayAddr");
-                }
-            }
-        }
+        public string DisplayAddr { get; set; }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public bool IsRRFOn {
-            get {
-                return this.IsRRFOnField;
-            }
-            set {
-                if ((this.IsRRFOnField.Equals(value) != true)) {
-                    this.IsRRFOnField = value;
-                    this.RaisePropertyChanged("IsRRFOn");
-                }
-            }
-        }
+        public bool IsRRFOn { get; set; }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public bool IsRRSOn {
-            get {
-                return this.IsRRSOnField;
-            }
-            set {
-                if ((this.IsRRSOnField.Equals(value) != true)) {
-                    this.IsRRSOnField = value;
-                    this.RaisePropertyChanged("IsRRSOn");
-                }
-            }
-        }
+        public bool IsRRSOn { get; set; }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public string Name {
-            get {
-                return this.NameField;
-            }
-            set {
-                if ((object.ReferenceEquals(this.NameField, value) != true)) {
-                    this.NameField = value;
-                    this.RaisePropertyChanged("Name");
-                }
-            }
-        }
+        public string Name { get; set; }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public FXDIS.OBNotify[] NotifyList {
-            get {
-                return this.NotifyListField;
-            }
-            set {
-                if ((object.ReferenceEquals(this.NotifyListField, value) != true)) {
-                    this.NotifyListField = value;
-                    this.RaisePropertyChanged("NotifyList");
-                }
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
+        public FXDIS.OBNotify[] NotifyList { get; set; }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
     [System.Runtime.Serialization.DataContractAttribute(Name="OBNotify", Namespace="http://schemas.datacontract.org/2004/07/GARTEVIO3.Entity.Msg")]
     [System.SerializableAttribute()]
-    public class OBNotify : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
-        
-        [System.NonSerializedAttribute()]
-        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
-        
-        [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private int AddressTypeIDField;
-        
-        [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private string CanonicalAddressField;
-        
-        [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private string DisplayAddressField;
-        
-        [global::System.ComponentModel.BrowsableAttribute(false)]
-        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
-            get {
-                return this.extensionDataField;
-            }
-            set {
-                this.extensionDataField = value;
-            }
-        }
+    public class OBNotify {
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public int AddressTypeID {
-            get {
-                return this.AddressTypeIDField;
-            }
-            set {
-                if ((this.AddressTypeIDField.Equals(value) != true)) {
-                    this.AddressTypeIDField = value;
-                    this.RaisePropertyChanged("AddressTypeID");
-                }
-            }
-        }
+        public int AddressTypeID { get; set; }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public string CanonicalAddress {
-            get {
-                return this.CanonicalAddressField;
-            }
-            set {
-                if ((object.ReferenceEquals(this.CanonicalAddressField, value) != true)) {
-                    this.CanonicalAddressField = value;
-                    this.RaisePropertyChanged("CanonicalAddress");
-                }
-            }
-        }
+        public string CanonicalAddress { get; set; }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public string DisplayAddress {
-            get {
-                return this.DisplayAddressField;
-            }
-            set {
-                if ((object.ReferenceEquals(this.DisplayAddressField, value) != true)) {
-                    this.DisplayAddressField = value;
-                    this.RaisePropertyChanged("DisplayAddress");
-                }
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
+        public string DisplayAddress { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]

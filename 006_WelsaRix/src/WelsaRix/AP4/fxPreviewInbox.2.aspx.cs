@@ -1,6 +1,5 @@
 using System;
 using System.Data.SqlClient;
-
 using GARTEVIO.AP4.Print;
 
 namespace WelsaRix.AP4

@@ -26,82 +26,28 @@ namespace WelsaRix.AP4.LORVALIN
     public delegate void CancelMessageCompletedEventHandler(object sender, CancelMessageCompletedEventArgs e);
 
     [System.CodeDom.Compiler.GeneratedCode("System.Web.Services", "4.0.30319.18408")]
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.ComponentModel.DesignerCategory("code")]
-    public partial class ActivateUserCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs
+    public partial class ActivateUserCompletedEventArgs : System.EventArgs
     {
-        private object[] results;
-
-        internal ActivateUserCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState)
-            : base(exception, cancelled, userState)
-        {
-            this.results = results;
-        }
     }
 
     [System.CodeDom.Compiler.GeneratedCode("System.Web.Services", "4.0.30319.18408")]
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.ComponentModel.DesignerCategory("code")]
-    public partial class ActivateUsersCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs
+    public partial class ActivateUsersCompletedEventArgs : System.EventArgs
     {
-        private object[] results;
-
-        internal ActivateUsersCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState)
-            : base(exception, cancelled, userState)
-        {
-            this.results = results;
-        }
     }
 
     [System.CodeDom.Compiler.GeneratedCode("System.Web.Services", "4.0.30319.18408")]
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.ComponentModel.DesignerCategory("code")]
-    public partial class AssignMessageCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs
+    public partial class AssignMessageCompletedEventArgs : System.EventArgs
     {
-        private object[] results;
-
-        internal AssignMessageCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState)
-            : base(exception, cancelled, userState)
-        {
-            this.results = results;
-        }
     }
 
     [System.CodeDom.Compiler.GeneratedCode("System.Web.Services", "4.0.30319.18408")]
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.ComponentModel.DesignerCategory("code")]
-    public partial class AuthenticateUserCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs
+    public partial class AuthenticateUserCompletedEventArgs : System.EventArgs
     {
-        private object[] results;
-
-        internal AuthenticateUserCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState)
-            : base(exception, cancelled, userState)
-        {
-            this.results = results;
-        }
-
-        public long Result
-        {
-            get
-            {
-                this.RaiseExceptionIfNecessary();
-                return ((long)(this.results[0]));
-            }
-        }
     }
 
     [System.CodeDom.Compiler.GeneratedCode("System.Web.Services", "4.0.30319.18408")]
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.ComponentModel.DesignerCategory("code")]
-    public partial class CancelMessageCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs
+    public partial class CancelMessageCompletedEventArgs : System.EventArgs
     {
-        private object[] results;
-
-        internal CancelMessageCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState)
-            : base(exception, cancelled, userState)
-        {
-            this.results = results;
-        }
     }
 
     [System.CodeDom.Compiler.GeneratedCode("System.Web.Services", "4.0.30319.18408")]
