@@ -1,7 +1,7 @@
 // Stand-in for the fax server's web services, on the same PostgreSQL data as the SQL Server
 // stand-in: wfApi (asmx style, http://welsarixserver/services/), wfDispatcher (WCF
-// basicHttpBinding, the contract of 006's FXDIS) and deliveryPage.aspx, whose page renderer is not
-// rebuilt: it answers a blank PNG of the asked width.
+// basicHttpBinding: Send, the one operation of 006's FXDIS contract that the program calls) and
+// deliveryPage.aspx, whose page renderer is not rebuilt: it answers a blank PNG of the asked width.
 using System.Runtime.Serialization;
 using System.ServiceModel;
 using System.Text;
