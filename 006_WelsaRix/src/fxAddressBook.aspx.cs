@@ -333,8 +333,8 @@ public partial class fxAddressBook : System.Web.UI.Page, System.Web.SessionState
     }
 
     /// <summary>
-    /// Selections are kept twice: by row data index, which restores checkboxes, and by AddressID,
-    /// which picks the recipients on save.
+    /// Selections are kept twice: by row data index, and by AddressID, which restores checkboxes
+    /// and picks the recipients on save.
     /// </summary>
     private void RemoveRowIndex(int p)
     {
