@@ -134,16 +134,13 @@ public partial class fxAddressBook : System.Web.UI.Page, System.Web.SessionState
                 logger.DebugLog("scanning grid rows");
 
                 CheckBox cbSelect = row.FindControl("chkSelect") as CheckBox;
-                IDataItemContainer rItem = cbSelect.NamingContainer as IDataItemContainer;
                 string AddressID = grdAB.DataKeys[row.RowIndex].Value.ToString();    
                 if (cbSelect.Checked == true)
                 {
-                    PersistRowIndex(rItem.DataItemIndex);
                     PersistRowContact(AddressID.ToString());                   
                 }
                 else
                 {
-                    RemoveRowIndex(rItem.DataItemIndex);
                     RemoveRowContact(AddressID.ToString());
                 }
             }
@@ -266,16 +263,13 @@ public partial class fxAddressBook : System.Web.UI.Page, System.Web.SessionState
         foreach (GridViewRow row in grdAB.Rows)
         {
             CheckBox cbSelect = row.FindControl("chkSelect") as CheckBox;
-            IDataItemContainer rItem = cbSelect.NamingContainer as IDataItemContainer;
             string AddressID = grdAB.DataKeys[row.RowIndex].Value.ToString();
             if (cbSelect.Checked == true)
             {
-                PersistRowIndex(rItem.DataItemIndex);
                 PersistRowContact(AddressID.ToString());
             }
             else
             {
-                RemoveRowIndex(rItem.DataItemIndex);
                 RemoveRowContact(AddressID.ToString());
             }
         }
@@ -308,16 +302,13 @@ public partial class fxAddressBook : System.Web.UI.Page, System.Web.SessionState
         foreach (GridViewRow row in grdAB.Rows)
         {
             CheckBox cbSelect = row.FindControl("chkSelect") as CheckBox;
-            IDataItemContainer rItem = cbSelect.NamingContainer as IDataItemContainer;
             string AddressID = grdAB.DataKeys[row.RowIndex].Value.ToString();
             if (cbSelect.Checked == true)
             {
-                PersistRowIndex(rItem.DataItemIndex);
                 PersistRowContact(AddressID.ToString());
             }
             else
             {
-                RemoveRowIndex(rItem.DataItemIndex);
                 RemoveRowContact(AddressID.ToString());
             }
         }
@@ -333,22 +324,9 @@ public partial class fxAddressBook : System.Web.UI.Page, System.Web.SessionState
     }
 
     /// <summary>
-    /// Selections are kept twice: by row data index, and by AddressID, which restores checkboxes
-    /// and picks the recipients on save.
+    /// Selections are kept by AddressID, which restores checkboxes and picks the recipients on
+    /// save.
     /// </summary>
-    private void RemoveRowIndex(int p)
-    {
-        SelectedContactIndex.Remove(p);
-    }
-
-    private void PersistRowIndex(int p)
-    {
-        if (!SelectedContactIndex.Exists(i => i == p))
-        {
-            SelectedContactIndex.Add(p);
-        }
-    }
-
     private void PersistRowContact(string id)
     {
         if (!SelectedContactItem.Exists(i => i == id))
@@ -366,18 +344,6 @@ public partial class fxAddressBook : System.Web.UI.Page, System.Web.SessionState
     /// Lazily created in ViewState, so it is never null and lasts only while the user stays on this
     /// page through postbacks.
     /// </summary>
-    private List<int> SelectedContactIndex
-    {
-        get
-        {
-            if (ViewState["SELECTED_CUSTOMER_INDEX"] == null)
-            {
-                ViewState["SELECTED_CUSTOMER_INDEX"] = new List<int>();
-            }
-            return (List<int>)ViewState["SELECTED_CUSTOMER_INDEX"];
-        }
-    }
-
     private List<string> SelectedContactItem
     {
         get

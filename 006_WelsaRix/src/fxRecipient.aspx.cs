@@ -33,17 +33,14 @@ public partial class fxRecipient : System.Web.UI.Page
         foreach (GridViewRow row in grdAB.Rows)
         {
             CheckBox chkSelected = row.FindControl("chkSelect") as CheckBox;
-            IDataItemContainer container = (IDataItemContainer)chkSelected.NamingContainer;
             object addressID = grdAB.DataKeys[row.RowIndex].Value;
 
             if (chkSelected.Checked)
             {
-                PersistRowIndex(container.DataItemIndex);
                 PersistRowContact(addressID.ToString());
             }
             else
             {
-                RemoveRowIndex(container.DataItemIndex);
                 RemoveRowContact(addressID.ToString());
             }
         }
@@ -65,17 +62,14 @@ public partial class fxRecipient : System.Web.UI.Page
         foreach (GridViewRow row in grdAB.Rows)
         {
             CheckBox chkSelected = row.FindControl("chkSelect") as CheckBox;
-            IDataItemContainer container = (IDataItemContainer)chkSelected.NamingContainer;
             object addressID = grdAB.DataKeys[row.RowIndex].Value;
 
             if (chkSelected.Checked)
             {
-                PersistRowIndex(container.DataItemIndex);
                 PersistRowContact(addressID.ToString());
             }
             else
             {
-                RemoveRowIndex(container.DataItemIndex);
                 RemoveRowContact(addressID.ToString());
             }
         }
@@ -119,29 +113,6 @@ public partial class fxRecipient : System.Web.UI.Page
     /// <summary>
     /// These selections live in view state, so they persist only across postbacks of this page.
     /// </summary>
-    private List<int> SelectedContactIndex
-    {
-        get
-        {
-            if (ViewState["SELECTED_CUSTOMER_INDEX"] == null) { ViewState["SELECTED_CUSTOMER_INDEX"] = new List<int>(); }
-            return (List<int>)ViewState["SELECTED_CUSTOMER_INDEX"];
-        }
-    }
-
-    private void RemoveRowIndex(int p)
-    {
-        SelectedContactIndex.Remove(p);
-    }
-
-    private void PersistRowIndex(int p)
-    {
-        // Indexes are added only once, so a single Remove is enough to clear one.
-        if (!SelectedContactIndex.Exists(i => i == p))
-        {
-            SelectedContactIndex.Add(p);
-        }
-    }
-
     private List<string> SelectedContactItem
     {
         get
