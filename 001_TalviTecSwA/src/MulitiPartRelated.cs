@@ -110,6 +110,11 @@ namespace TalviTec.SwA
 		private string m_start;
 
 		/// <summary>
+		/// start属性がないときに実体を読み込んだかどうか
+		/// </summary>
+		private bool m_rootRead;
+
+		/// <summary>
 		/// 実体に含まれるバイナリデータをデコードする機能を提供する。
 		/// </summary>
 		private interface IDecoder
@@ -453,6 +458,11 @@ namespace TalviTec.SwA
 				}
 				c = this.m_stream.ReadByte();
 				rc = 1;
+				// 最後の境界の後の改行は省略できる
+				if( c == -1 )
+				{
+					return rc;
+				}
 			}
 			if( c != '\r' )
 			{
@@ -548,7 +558,8 @@ namespace TalviTec.SwA
 		{
 			// ヘッダ解析時のnameのパラメータ取得
 			// ex : Content-Type, Content-Id, Content-Transfer-Encoding など
-			string contentType = headers.Get("Content-Type");
+			// Content-Typeのないパートはtext/plainとする
+			string contentType = headers.Get("Content-Type") ?? "text/plain";
 
 			// 解析対象のヘッダ情報が実体の型と一致している
 			if( contentType.IndexOf(this.m_type) == 0 )
@@ -562,8 +573,10 @@ namespace TalviTec.SwA
 						return this.readRootPartBody(headers);
 					}
 				}
-				else
+				else if( !this.m_rootRead )
 				{
+					// start属性がなければ、最初のパートが実体
+					this.m_rootRead = true;
 					return this.readRootPartBody(headers);
 				}
 			}
@@ -650,7 +663,9 @@ namespace TalviTec.SwA
 					case ReadHeaderState.LWS:
 						if( r != ' ' && r != '\t' )
 						{
+							// 継続行の最初の文字は値の一部として読む
 							state = ReadHeaderState.Value;
+							goto case ReadHeaderState.Value;
 						}
 						break;
 				}

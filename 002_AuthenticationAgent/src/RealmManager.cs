@@ -18,8 +18,8 @@ namespace AuthenticationAgent
 		private const string RealmCountXpathExp = "//sc:Object" ;
 		private const string SpecifiedRealmXpathExp = "//sc:Object[@name='{0}' and @identifier='{1}']";
 		private const string ObjectInformationXpathExp = "sc:ObjectInformation[@name='{0}']";
-		private const string ObjectListXpathExp = "sc:ObjectList";
-		private const string AttributeListXpathExp = "sc:AttributeList";
+		private const string ObjectListXpathExp = "sc:ObjectList[../sc:ObjectInformation/@name='{0}']";
+		private const string AttributeListXpathExp = "sc:AttributeList[../sc:ObjectInformation/@name='{0}']";
 
 		/// <summary>
 		/// The list file is found relative to the directory of the executing assembly's code base,
@@ -57,14 +57,14 @@ namespace AuthenticationAgent
 		public XmlElement getObjectList(string name)
 		{
 			setupNamespaces();
-			object[] rosult = Evaluate (ObjectListXpathExp);
+			object[] rosult = Evaluate (string.Format(ObjectListXpathExp,name));
 			return (XmlElement)rosult[0];
 		}
 
 		public XmlElement getAttributeList(string name)
 		{
 			setupNamespaces();
-			object[] rosult = Evaluate (AttributeListXpathExp);
+			object[] rosult = Evaluate (string.Format(AttributeListXpathExp,name));
 			return (XmlElement)rosult[0];
 			
 		}

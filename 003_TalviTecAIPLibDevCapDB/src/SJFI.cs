@@ -219,14 +219,13 @@ namespace TalviTec.AIP.Lib.DevCapDB
         }
 
         /// <summary>
-        /// Mixing in Value makes equal versions with different text, such as "3.0.07" and "3.0.7",
-        /// usually hash differently even though == returns true.
+        /// Only the numbers are hashed, so equal versions with different text, such as "3.0.07" and
+        /// "3.0.7", hash alike, as == holds for them.
         /// </summary>
         public override int GetHashCode()
         {
             int hash_key = 17;
 
-            hash_key = (37 * hash_key) + Value.GetHashCode();
             foreach (int version in versions)
             {
                 hash_key = (37 * hash_key) + version;

@@ -258,9 +258,9 @@ public class PrintFile
 			commandline = commandline + pramater;
 
 		// The property and the field hold the same value. The ticket path follows /GD with no
-		// space and is not quoted.
+		// space and is quoted, as the file path is, so a path with spaces stays one argument.
 		if (PrintJobTicket != null && printjobTicket.Length > 0)
-			commandline = commandline + " /GD" + printjobTicket;
+			commandline = commandline + " /GD\"" + printjobTicket + "\"";
 		
 		return commandline;
 	}

@@ -32,9 +32,8 @@ namespace TalviTec.AIP.Lib.JFCreator
 
         private static string parse(double value)
         {
-            // Uses the current culture, so where the decimal separator is a comma the decimal
-            // check below sees no "." at all.
-            string strValue = value.ToString();
+            // Written with the invariant culture, so the decimal separator is always ".".
+            string strValue = value.ToString(System.Globalization.CultureInfo.InvariantCulture);
             int MinRange = 25;
             int MaxRange = 400;
 

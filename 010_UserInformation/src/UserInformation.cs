@@ -238,11 +238,16 @@ namespace UserInformation
 			{
 				if (userIds == null) 
 				{
-					userIds = new String[typeGetUserInformation.Items.Length];
+					// Items holds user IDs and Scope elements; only the IDs are taken.
+					List<String> ids = new List<String>();
 					for (int i = 0; i < typeGetUserInformation.Items.Length; i++) 
 					{
-						userIds[i] = (String) typeGetUserInformation.Items[i];
+						if (typeGetUserInformation.Items[i] is String)
+						{
+							ids.Add((String) typeGetUserInformation.Items[i]);
+						}
 					}
+					userIds = ids.ToArray();
 				}
 				return userIds;
 			}
@@ -914,12 +919,17 @@ namespace UserInformation
 			ManagementScope scopet = new ManagementScope(@"root\cimv2");
 			scopet.Connect();
 			ObjectQuery queryt = new ObjectQuery("Select IPAddress from Win32_NetworkAdapterConfiguration where IPEnabled=TRUE");
-			ManagementObjectSearcher searcht = new ManagementObjectSearcher(scopet, queryt);
-			ManagementObjectCollection mocollect = searcht.Get();
-			foreach (ManagementObject mo in mocollect)
+			using (ManagementObjectSearcher searcht = new ManagementObjectSearcher(scopet, queryt))
+			using (ManagementObjectCollection mocollect = searcht.Get())
 			{
-				ipAddress = ((string[])mo.Properties["IPAddress"].Value)[0];
-				break;
+				foreach (ManagementObject mo in mocollect)
+				{
+					using (mo)
+					{
+						ipAddress = ((string[])mo.Properties["IPAddress"].Value)[0];
+					}
+					break;
+				}
 			}
 			return ipAddress;
 		}

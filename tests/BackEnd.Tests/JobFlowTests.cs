@@ -66,6 +66,11 @@ namespace BackEnd.Tests
             Assert.Null(doc.SelectSingleNode("//jt:Assign[@jt:name='InvokeStringToComment']", ns));
             Assert.Equal("AbortProcess", doc.SelectSingleNode("//jt:CatchAll/@jt:action", ns).Value);
 
+            // From 3.0.7 a device takes OCR into the template made for it.
+            ScanInvokeSwA at307 = SwA("1004", "3.0.7", FileFormat.OCR_PDF);
+            at307.OCRLanguage = OCRLanguage.EN;
+            Assert.Equal("en", Written(at307.WriteTo).SelectSingleNode("//jt:Transform/jt:OCR/@jt:lang", ns).Value);
+
             XmlDocument old = Written(SwA("1002", "3.0.3", FileFormat.TIFF_Multi).WriteTo);
             Assert.StartsWith("Creator ID: 7 ", Text(old, "//jt:JobTemplate/jt:Description"));
             Assert.StartsWith("Service ID: 9 ", Text(old, "//jt:Invoke/jt:Profile/jt:Description"));

@@ -33,6 +33,17 @@ namespace BackEnd.Tests
         }
 
         [Fact]
+        public void ScopeInARequestIsNotTakenForAUserId()
+        {
+            GetUserInformation request = new GetUserInformation(new UserInformationStub.GetUserInformation
+            {
+                Items = new object[] { new UserInformationStub.Scope { from = "1", to = "10" }, "jsmith" },
+            });
+
+            Assert.Equal("jsmith", Assert.Single(new UserInformationManager().getUserInformation(request)).TypedUserInformation.Item);
+        }
+
+        [Fact]
         public void UnknownUserAmongKnownOnesThrowsUserNotFound()
         {
             UserInformation.UserNotFoundException e = Assert.Throws<UserInformation.UserNotFoundException>(
@@ -61,6 +72,12 @@ namespace BackEnd.Tests
             Assert.Equal(2, realms.getCount());
             Assert.Equal("OFFICE", realms.getObject("OFFICE", "2").GetAttribute("name"));
             Assert.Throws<System.IndexOutOfRangeException>(() => realms.getObject("OFFICE", "1"));
+
+            // The lists are those of the collection that the information names.
+            Assert.Equal(2, realms.getObjectList(Common.Constants.AUTHENTICATION_AGENT_REALM_COLLECTION_OBJECT_NAME).ChildNodes.Count);
+            Assert.Equal("2", realms.getAttributeList(Common.Constants.AUTHENTICATION_AGENT_REALM_COLLECTION_OBJECT_NAME).InnerText);
+            Assert.Throws<System.IndexOutOfRangeException>(() => realms.getObjectList("LOCAL"));
+            Assert.Throws<System.IndexOutOfRangeException>(() => realms.getAttributeList("LOCAL"));
         }
     }
 }
