@@ -119,7 +119,8 @@ CREATE FUNCTION fxfn_Msg_LSS_ErrInfo_get(msgid bigint, usermsgid bigint) RETURNS
 
 -- Seed data.
 INSERT INTO fxtb_Domains VALUES (1, 'OFFICE');
-INSERT INTO fxtb_Users VALUES (5, 1, 'jsmith', 'secret', NULL), (6, 1, 'mlee', 'letmein', 'CARD-0006'), (1, 1, 'system', 'system', NULL);
+INSERT INTO fxtb_Users VALUES (5, 1, 'jsmith', 'secret', NULL), (6, 1, 'mlee', 'letmein', 'CARD-0006'), (7, 1, 'tkato', 'welcome', NULL),
+  (1, 1, 'system', 'system', NULL);
 INSERT INTO fxtb_Users_Cfg VALUES (5, 'COMPANY.NAME', 'Example Trading'), (6, 'COMPANY.NAME', 'Example Trading');
 INSERT INTO fxtb_Address_Types VALUES (1, 'E-mail'), (2, 'Fax'), (9, 'Raw Fax'), (10, 'Phone');
 INSERT INTO fxtb_Msg_Types VALUES (1, 'Outbound Fax'), (2, 'Inbound Fax');
@@ -136,8 +137,9 @@ INSERT INTO fxtb_Contacts (xContactID, xUserID, xDomainID, xDisplayName, xCompNa
   (9, 5, 1, 'Grace Green', 'Green Foods', 0, 2),
   (10, 5, 1, 'Henry Hall', 'Hall Hardware', 0, 2),
   (11, 5, 1, 'Irene Ives', 'Ives Insurance', 0, 1),
-  (12, 6, 1, 'Jack Jones', 'Jones Joinery', 0, 1);
-SELECT setval('fxtb_contacts_xcontactid_seq', 12);
+  (12, 6, 1, 'Jack Jones', 'Jones Joinery', 0, 1),
+  (13, 7, 1, 'Taro Kato', NULL, 1, 1);
+SELECT setval('fxtb_contacts_xcontactid_seq', 13);
 INSERT INTO fxtb_Contact_Addresses (xContactID, xAddressTypeID, xDisplayAddress, xIsPrimary) VALUES
   (1, 1, 'jsmith@example.com', 1), (1, 2, '+1 555 0100', 1), (1, 10, '+1 555 0101', 1),
   (2, 1, 'mlee@example.com', 1), (2, 2, '+1 555 0200', 1),

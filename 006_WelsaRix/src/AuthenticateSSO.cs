@@ -27,6 +27,10 @@ public static class AuthenticateSSO
         {
             throw ex;
         }
+        finally
+        {
+            conn.Close();
+        }
 
         return userID;
     }

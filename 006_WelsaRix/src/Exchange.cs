@@ -97,6 +97,8 @@ public class Exchange
             snd.Close();
 
             res = (HttpWebResponse)req.GetResponse();
+            // The authentication cookie is in the container; the response is done with.
+            res.Close();
 
             // =========================================================================
             // Create the second request for WebDav method
@@ -235,7 +237,7 @@ public class Exchange
             faxNode = xmlDoc.GetElementsByTagName("d:facsimiletelephonenumber");
             compNode = xmlDoc.GetElementsByTagName("d:o");
 
-            ret = GetContactXML(lnNode, fnNode, faxNode, compNode);
+            ret = GetContactXML(fnNode, lnNode, faxNode, compNode);
 
             stream.Close();
             res.Close();

@@ -35,20 +35,23 @@ public class FXFax
 
         using (XmlReader XmlRead = XmlReader.Create(new StringReader(messageDetails)))
         {
-            while (XmlRead.Read())
+            XmlRead.Read();
+            while (!XmlRead.EOF)
             {
                 // Matching is by element name only, so if a name appears more than once, the last
                 // value read wins.
                 switch (XmlRead.Name)
                 {
                     case "MessageNo":
-                        // ReadElementContentAsString moves the reader past the element. The next
-                        // Read can then skip a sibling that follows directly, so the order of
-                        // elements in the reply matters.
+                        // ReadElementContentAsString moves the reader past the element, onto the
+                        // node that follows it, so that node is not read past.
                         BroadcastMsgNo = XmlRead.ReadElementContentAsString();
                         break;
                     case "Status":
                         Status = XmlRead.ReadElementContentAsString();
+                        break;
+                    default:
+                        XmlRead.Read();
                         break;
                 }
             }
@@ -138,13 +141,20 @@ public class FXFax
 
         }
 
-        // A new client is created for each call. If Send throws, Close is never reached and the
-        // channel is left open.
+        // A new client is created for each call. If Send throws, the channel is aborted.
         wfDispatcherClient dispatch = new wfDispatcherClient();
 
         dispatch.Open();
-        msgNumber = dispatch.Send(uid, senderName, senderCompany, subject, note, billing, priority, schedule, onHold, mss, msf, defaultNotification, defaultCP, docs.ToArray(), recip.ToArray(), trackData.ToArray());
-        dispatch.Close();
+        try
+        {
+            msgNumber = dispatch.Send(uid, senderName, senderCompany, subject, note, billing, priority, schedule, onHold, mss, msf, defaultNotification, defaultCP, docs.ToArray(), recip.ToArray(), trackData.ToArray());
+            dispatch.Close();
+        }
+        catch
+        {
+            dispatch.Abort();
+            throw;
+        }
 
         return msgNumber;
     }
@@ -230,8 +240,16 @@ public class FXFax
         wfDispatcherClient dispatch = new wfDispatcherClient();
 
         dispatch.Open();
-        msgNumber = dispatch.Send(uid, senderName, senderCompany, subject, note, billing, priority, schedule, onHold, mss, msf, defaultNotification, defaultCP, docs.ToArray(), recip.ToArray(), trackData.ToArray());
-        dispatch.Close();
+        try
+        {
+            msgNumber = dispatch.Send(uid, senderName, senderCompany, subject, note, billing, priority, schedule, onHold, mss, msf, defaultNotification, defaultCP, docs.ToArray(), recip.ToArray(), trackData.ToArray());
+            dispatch.Close();
+        }
+        catch
+        {
+            dispatch.Abort();
+            throw;
+        }
 
         return msgNumber;
     }

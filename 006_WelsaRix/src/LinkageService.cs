@@ -91,7 +91,9 @@ public class LinkageService : WebService
         {
             initializeFTPParam(param);
 
-            if (!Directory.Exists(param.FtpPhysicalPath))
+            // Only a folder below the FTP physical path of the settings is read and deleted.
+            if (!ScanUploadService.IsInsideFolder(ConfigurationManager.AppSettings["FtpPhysicalPath"], param.FtpPhysicalPath) ||
+                !Directory.Exists(param.FtpPhysicalPath))
             {
                 throw new FileTransferException(Resources.Resource.NotFoundFtpPhysicalPath);
             }
@@ -131,7 +133,7 @@ public class LinkageService : WebService
     private IList<string> getSinglePageFilePath(LinkageParameter param)
     {
         string folderName = Path.Combine(param.FtpPhysicalPath, param.FolderName);
-        if (Directory.Exists(folderName))
+        if (ScanUploadService.IsInsideFolder(param.FtpPhysicalPath, folderName) && Directory.Exists(folderName))
         {
             string[] filePath = Directory.GetFiles(folderName);
             if (filePath.Length == param.ImageCount)
@@ -146,7 +148,7 @@ public class LinkageService : WebService
     private string getMultiPageFilePath(LinkageParameter param)
     {
         string filePath = Path.Combine(param.FtpPhysicalPath, param.DocumentName);
-        if (File.Exists(filePath))
+        if (ScanUploadService.IsInsideFolder(param.FtpPhysicalPath, filePath) && File.Exists(filePath))
         {
             return filePath;
         }

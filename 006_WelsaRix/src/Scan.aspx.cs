@@ -23,10 +23,10 @@ public partial class Scan : System.Web.UI.Page
     private const string notCreateJFMessage = "An abnormal error occurred while creating Apeos JF SCLIPT.";
     
     /// <summary>
-    /// The {0} slot takes the session ID, giving a cookieless-session path so the device's return
-    /// call lands in this same session.
+    /// The {0} slot takes the application's path segment and the {1} slot the session ID, giving a
+    /// cookieless-session path so the device's return call lands in this same session.
     /// </summary>
-    private const string ReturnPath = @"/(S({0}))/faxout.aspx";    
+    private const string ReturnPath = @"/{0}(S({1}))/fxfaxout.aspx";    
     #endregion
 
     #region Private Fields
@@ -154,7 +154,7 @@ public partial class Scan : System.Web.UI.Page
 
             string updateXMLLength = updateBytes.Length.ToString();
             Response.AddHeader("Content-Length", updateXMLLength);
-            Response.AddHeader("Return-Path", string.Format(ReturnPath, Session.SessionID));
+            Response.AddHeader("Return-Path", string.Format(ReturnPath, Request.Url.Segments[1], Session.SessionID));
 
             Response.ContentType = "application/vnd.talvitec.jfi+xml";
             Response.Cache.SetCacheability(HttpCacheability.NoCache);

@@ -43,7 +43,7 @@ public class ScanUploadService : System.Web.Services.WebService
                 throw new DirectoryNotFoundException(string.Format("Storage or folder path '{0}' not found", storageFullPath));
             }
 
-            if (string.IsNullOrEmpty(DocumentName.Trim()))
+            if (string.IsNullOrWhiteSpace(DocumentName))
             {
                 logger.SysLog("Invalid or missing document name. Possible spam.");
             }
@@ -89,7 +89,7 @@ public class ScanUploadService : System.Web.Services.WebService
         logger.DebugLog("Document name submitted: " + DocumentName);
     }
 
-    private static bool IsInsideFolder(string folder, string filePath)
+    internal static bool IsInsideFolder(string folder, string filePath)
     {
         string root = Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
         return Path.GetFullPath(filePath).StartsWith(root, StringComparison.OrdinalIgnoreCase);

@@ -158,15 +158,15 @@ public partial class fxAddressBook : System.Web.UI.Page, System.Web.SessionState
             }
             logger.DebugLog("selected recp added to send recp obj");
 
-            // New picks are appended only when a recipient list already exists in the session;
-            // picking the same contact twice on separate visits adds it twice.
+            // New picks are appended to the session's recipient list, or start it; picking the
+            // same contact twice on separate visits adds it twice.
             if (Session["recipients"] != null)
             {
                 logger.DebugLog("recipients session not null");
                 recipients = Session["recipients"] as List<FXRecipient>;
-                recipients.AddRange(sendRecipients);
-                Session["recipients"] = recipients;
             }
+            recipients.AddRange(sendRecipients);
+            Session["recipients"] = recipients;
             // Go back to main menu
             Response.RedirectPermanent("fxMainMenu.aspx");
         }
@@ -190,6 +190,7 @@ public partial class fxAddressBook : System.Web.UI.Page, System.Web.SessionState
         // Set before DataBindGrid(true) and before later postbacks, which choose the binding
         // overload from this value.
         _currentAB = "EX";
+        grdAB.PageIndex = 0;
         LoadExchange2007AB();
         DataBindGrid(true);
     }
@@ -221,19 +222,14 @@ public partial class fxAddressBook : System.Web.UI.Page, System.Web.SessionState
         }
         else if (_currentAB == "EX")
         {
-            // Searching the mail-server book filters the cached session list in memory, with no
-            // new query; the company book is queried again in the database.
-            List<FXRecipient> recp = Session["EAB"] as List<FXRecipient>;
-            recipients = recp.FindAll(ExchangeItemSearch);
+            // Searching the mail-server book filters the cached session list in memory when it is
+            // bound, with no new query; the company book is queried again in the database.
             exAB = true;
         }
 
         if (exAB)
         {
-            // Binds the filtered list directly, so the pager label and buttons keep their previous
-            // values.
-            grdAB.DataSource = recipients;
-            grdAB.DataBind();
+            DataBindGrid(true);
         }
         else
         {
@@ -273,8 +269,8 @@ public partial class fxAddressBook : System.Web.UI.Page, System.Web.SessionState
                 RemoveRowContact(AddressID.ToString());
             }
         }
-        // _currentPageNo is not kept between requests, so only this handler shows a page number
-        // other than 1 in the label.
+        // _currentPageNo is not kept between requests, so only the paging handlers show a page
+        // number other than 1 in the label.
         grdAB.PageIndex = _currentPageNo;
         if (_currentAB == "FX")
         {
@@ -313,6 +309,7 @@ public partial class fxAddressBook : System.Web.UI.Page, System.Web.SessionState
             }
         }
         grdAB.PageIndex = args.NewPageIndex;
+        _currentPageNo = args.NewPageIndex;
         if (_currentAB == "FX")
         {
             DataBindGrid();
@@ -483,13 +480,14 @@ public partial class fxAddressBook : System.Web.UI.Page, System.Web.SessionState
     }
 
     /// <summary>
-    /// Binds the company book from the session and computes the pager; for example _currentPageNo 0
-    /// with 3 pages shows "1/3", with Previous disabled and Next enabled.
+    /// Binds the active book from the session and computes the pager; for example _currentPageNo 0
+    /// with 3 pages shows "1/3", with Previous disabled and Next enabled. The mail-server book is
+    /// bound with the search text applied, so paging keeps a search result.
     /// </summary>
     private void DataBindGrid()
     {
         //lets try the set the datasource for now only (did not do any cliend side validation)
-        recipients = Session["AB"] as List<FXRecipient>;
+        recipients = _currentAB == "FX" ? Session["AB"] as List<FXRecipient> : (Session["EAB"] as List<FXRecipient>).FindAll(ExchangeItemSearch);
 
         grdAB.DataSource = recipients;
         grdAB.DataBind();
@@ -528,18 +526,12 @@ public partial class fxAddressBook : System.Web.UI.Page, System.Web.SessionState
     }
 
     /// <summary>
-    /// The parameter only selects this overload; the mail-server book binds without updating the
-    /// pager label or buttons.
+    /// The parameter only selects this overload; the mail-server book binds with the pager as the
+    /// company book does.
     /// </summary>
     private void DataBindGrid(bool exchange)
     {
-        //lets try the set the datasource for now only (did not do any cliend side validation)
-        recipients = Session["EAB"] as List<FXRecipient>;
-
-        grdAB.DataSource = recipients;
-        grdAB.DataBind();
-
-        RePopulateCheckBoxes();
+        DataBindGrid();
     }
 
     /// <summary>

@@ -50,7 +50,7 @@ public partial class fxConfirm : System.Web.UI.Page, System.Web.SessionState.IRe
                 scanFile = new FileInfo(filePath);
 
                 // Polls every half second until the scan writer releases the file; a file that is
-                // never released blocks the request indefinitely.
+                // never released blocks the request indefinitely, a missing one is an error.
                 while (IsFileLocked(scanFile))
                 {
                     System.Threading.Thread.Sleep(500);
@@ -101,6 +101,10 @@ public partial class fxConfirm : System.Web.UI.Page, System.Web.SessionState.IRe
         try
         {
             stream = fileInfo.Open(FileMode.Open, FileAccess.ReadWrite, FileShare.None);
+        }
+        catch (FileNotFoundException)
+        {
+            throw;
         }
         catch (IOException)
         {

@@ -46,6 +46,7 @@ public partial class fxFaxOption : System.Web.UI.Page
         string msg = string.Empty;
 
         FXObject faxObj = Session["faxObj"] as FXObject;
+        string notifyEmail = faxObj.MessageEmailNotify;
 
         // An empty notify address leaves the stored one unchanged rather than clearing it; a
         // non-empty invalid one aborts the save with nothing written back to session.
@@ -53,7 +54,7 @@ public partial class fxFaxOption : System.Web.UI.Page
         {
             if (IsEmail(txtNotifyEmail.Text.Trim()))
             {
-                faxObj.MessageEmailNotify = txtNotifyEmail.Text.Trim();
+                notifyEmail = txtNotifyEmail.Text.Trim();
             }
             else
             {
@@ -78,6 +79,7 @@ public partial class fxFaxOption : System.Web.UI.Page
             }
         }
 
+        faxObj.MessageEmailNotify = notifyEmail;
         faxObj.BillingCode = txtBilling.Text.Trim();
         faxObj.MessageTracking = txtTrackingInfo.Text.Trim();
         faxObj.NotifyOnFail = chkNOF.Checked;
@@ -96,7 +98,7 @@ public partial class fxFaxOption : System.Web.UI.Page
     /// </returns>
     private bool IsEmail(string email)
     {
-        return Regex.IsMatch(email, @"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,3})+)$", RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
+        return Regex.IsMatch(email, @"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,})+)$", RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
     }
 
     private bool IsValidDate(string date)

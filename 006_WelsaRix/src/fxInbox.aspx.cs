@@ -42,6 +42,7 @@ public class fxInbox : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
     }
     public void btnSearch_Click(object sender, EventArgs e)
     {
+        grdInbox.PageIndex = 0;
         LoadInbox(Session["uid"].ToString(), "1001", txtSearch.Text.Trim());
         if (Session["inboxDT"] != null)
         {
@@ -82,6 +83,7 @@ public class fxInbox : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
     public void grdInbox_OnPageIndexChanging(Object sender, GridViewPageEventArgs e)
     {
         grdInbox.PageIndex = e.NewPageIndex;
+        _currentPageNo = e.NewPageIndex;
         DataBindGrid();
     }
 

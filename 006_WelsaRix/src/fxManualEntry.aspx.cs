@@ -26,9 +26,8 @@ public partial class fxManualEntry : System.Web.UI.Page
         // A blank or whitespace-only fax number is rejected. The recipient name may be empty.
         if (!string.IsNullOrEmpty(txtFaxNo.Text.Trim()))
         {
-            // This assumes the recipient list is already in the session. If the key is absent or
-            // holds another type, ticks is null and Add throws.
-            List<FXRecipient> ticks = Session["recipients"] as List<FXRecipient>;
+            // The entry is added to the session's recipient list, or starts one.
+            List<FXRecipient> ticks = Session["recipients"] as List<FXRecipient> ?? new List<FXRecipient>();
             ticks.Add(new FXRecipient(txtRecpName.Text.Trim(), string.Empty, txtFaxNo.Text.Trim(), string.Empty, string.Empty, chkRaw.Checked));
             Session["recipients"] = ticks;
             // This is a 301 redirect, so browsers may cache it.

@@ -10,7 +10,7 @@
 <asp:Label ID="lblSubject" runat="server" Text="Subject" /> <asp:TextBox ID="txtSubject" runat="server" ReadOnly="true" /><br />
 <asp:Label ID="lblCrDate" runat="server" Text="Date" /> <asp:TextBox ID="txtCrDate" runat="server" ReadOnly="true" /><br />
 <asp:Label ID="lblStatus" runat="server" Text="Status" /> <asp:TextBox ID="txtStatus" runat="server" ReadOnly="true" /><br />
-<asp:Label ID="lblPageCount" runat="server" Text="Pages" /> <asp:TextBox ID="txtPageCount" runat="server" ReadOnly="true" /><br />
+<asp:Label ID="lblPageCount" runat="server" Text="Pages" /> <asp:TextBox ID="txtPageCount" runat="server" ReadOnly="true" Text="0" /><br />
 <asp:Label ID="lblRemoteCSID" runat="server" Text="Remote CSID" /> <asp:TextBox ID="txtRemoteCSID" runat="server" ReadOnly="true" /><br />
 <asp:Label ID="lblBarcode" runat="server" Text="Barcode" /> <asp:TextBox ID="txtBarcode" runat="server" ReadOnly="true" /><br />
 <asp:Image ID="imgFax" runat="server" /><br />

@@ -122,10 +122,10 @@ WHERE c.xUserID = @uid AND c.xIsSelfContact = 1;";
                 Sender s = new Sender();
                 s.SenderPWD = txtPwd.Text.Trim();
                 s.SenderUN = txtUN.Text.Trim();
-                s.SenderCompany = idr.GetString(1);
+                s.SenderCompany = idr[1].ToString();
                 s.SenderEmail = idr.GetString(2);
                 s.SenderFax = idr.GetString(3);
-                s.SenderName = idr.GetString(0);
+                s.SenderName = idr[0].ToString();
                 s.SenderPhone = idr.GetString(4);
 
                 Session["sender"] = s;
@@ -166,6 +166,10 @@ WHERE c.xUserID = @uid AND c.xIsSelfContact = 1;";
         catch (Exception ex)
         {
             logger.SysLog("Upd error: " + ex.Message);
+        }
+        finally
+        {
+            conn.Close();
         }
     }
 

@@ -107,7 +107,7 @@ class FaxServer : IWfApi, IWfDispatcher
         return new XElement("Message",
             new XElement("MessageNo", Text(0)), new XElement("Status", status), new XElement("Subject", Text(2)),
             new XElement("CreatedDate", r.GetDateTime(3).ToString("yyyy-MM-dd HH:mm:ss")), new XElement("PageCount", r.IsDBNull(4) ? "0" : Text(4)),
-            new XElement("RemoteCSID", Text(5)), new XElement("BarCodes", Text(6)), new XElement("Tracking", Text(7))).ToString();
+            new XElement("RemoteCSID", Text(5)), new XElement("BarCodes", Text(6)), new XElement("Tracking", Text(7))).ToString(SaveOptions.DisableFormatting);
     }
 
     public string DownloadMessageByte(string msgID, int docIndex, string fileType, int pageNo, out byte[] fileBytes)

@@ -12,6 +12,10 @@ namespace BackEnd.Tests
         {
             Assert.Equal(6, AuthenticateSSO.AuthenticateCID(Database, "CARD-0006"));
             Assert.Equal(0, AuthenticateSSO.AuthenticateCID(Database, "CARD-9999"));
+
+            // Each call gives its connection back: a pool of one serves one call after another.
+            string onePool = Database + ";Max Pool Size=1;Connect Timeout=5";
+            for (int i = 0; i < 3; i++) Assert.Equal(6, AuthenticateSSO.AuthenticateCID(onePool, "CARD-0006"));
         }
     }
 }

@@ -44,6 +44,10 @@ namespace BackEnd.Tests
 
             Assert.Equal("Recipients [1]", device.Get("fxMainMenu.aspx").Value("btnRecipients"));
             Assert.Equal("Missing fax number.", device.Get("fxManualEntry.aspx").Post("btnSave", "txtFaxNo", " ").Text("lblError"));
+
+            // A session that holds no recipient list yet starts one.
+            Device fresh = new Device().Get("login.aspx").Get("fxManualEntry.aspx").Post("btnSave", "txtRecpName", "Cy", "txtFaxNo", "5550124");
+            Assert.Equal(new[] { "Cy||5550124" }, Recipients(fresh));
         }
 
         [Fact]
@@ -84,6 +88,12 @@ namespace BackEnd.Tests
             device.Post("btnSave", "rbtCoverPage", "2");
             Assert.EndsWith("/fxmainmenu.aspx", device.Url.AbsolutePath.ToLowerInvariant());
             Assert.Matches("<input[^>]*value=\"2\"[^>]*checked", device.Get("fxCoverPage.aspx").Html);
+
+            // A chosen cover page that the next user of the session cannot see is not preselected.
+            device.Post("btnSave", "rbtCoverPage", "1").Get("login.aspx").Post("btnSubmit", "txtUN", "mlee", "txtPwd", "letmein");
+            device.Get("fxCoverPage.aspx");
+            Assert.Contains("Urgent Cover", device.Html);
+            Assert.DoesNotMatch("<input[^>]*checked", device.Html);
         }
 
         [Fact]
@@ -122,6 +132,8 @@ namespace BackEnd.Tests
             Device device = Device.LoggedIn().Get("fxAddressBook.aspx").Post("btnEXAB");
             Assert.Equal("Outlook Address Book", device.Text("ldgAB"));
             Assert.Equal(4, device.Rows("grdAB").Count);
+            Assert.Equal("1/1", device.Text("lblPager"));
+            Assert.Matches("<input[^>]*name=\"btnNext\"[^>]*disabled", device.Html);
 
             device.Post("btnSearch", "txtSearch", "baker");
             Assert.Equal(new[] { "Andrew Baker|Baker Supplies|+1 555 0110", "Andrew Baker|Baker Supplies|+1 555 0111" }, device.Rows("grdAB"));

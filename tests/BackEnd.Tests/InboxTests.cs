@@ -33,6 +33,11 @@ namespace BackEnd.Tests
             Device device = Device.LoggedIn().Get("fxInbox.aspx").Post("btnSearch", "txtSearch", "archer");
 
             Assert.Equal(new[] { "1001" }, device.Rows("grdInbox").Select(r => r.Split('|')[0]));
+
+            // A search from a later page shows the results from their first page.
+            device.Get("fxInbox.aspx").Post("btnNext").Post("btnSearch", "txtSearch", "555");
+            Assert.Equal("1/2", device.Text("lblPager"));
+            Assert.Equal(8, device.Rows("grdInbox").Count);
         }
 
         [Fact]
@@ -63,6 +68,15 @@ namespace BackEnd.Tests
             Assert.Matches("<input[^>]*name=\"btnNext\"[^>]*disabled", device.Html);
             device.Post("btnPrev");
             Assert.Equal("Current Page: 2/3", device.Text("lblPage"));
+        }
+
+        [Fact]
+        public void PreviewOfAMessageWithoutTransactionsShowsNoPages()
+        {
+            Device device = Device.LoggedIn().Get("fxPreviewInbox.aspx?MessageID=999999");
+
+            Assert.Equal("", device.Value("txtStatus"));
+            Assert.Matches("<input[^>]*name=\"btnPrint\"[^>]*disabled", device.Html);
         }
 
         [Fact]

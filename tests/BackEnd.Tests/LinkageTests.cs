@@ -111,6 +111,33 @@ namespace BackEnd.Tests
             Assert.Contains("could not be found", output);
         }
 
+        private static KeyValuePair<int, string> LinkFileTransfer(string physicalPath, string documentName)
+        {
+            Func<string, string> base64 = text => Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(text));
+            return ScanAndSendTests.Soap(Device.Site + "LinkageService.asmx", Namespace + "#LinkFileTransfer",
+                "<LinkFileTransfer xmlns=\"" + Namespace + "\"><param><ImageCount>1</ImageCount><UserString>" + base64("Invoice\nTIFF/Multi") +
+                "</UserString><FileFormat>TIFF/Multi</FileFormat><FtpUrl>" + base64("ftp://127.0.0.1/") + "</FtpUrl><FtpPhysicalPath>" +
+                base64(physicalPath) + "</FtpPhysicalPath><DocumentName>" + documentName + "</DocumentName></param></LinkFileTransfer>");
+        }
+
+        [Fact]
+        public void FileTransferTakesNoPathOutsideTheFtpFolder()
+        {
+            string outside = Path.Combine(Path.GetDirectoryName(Ftp), "outside-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(outside);
+            File.WriteAllBytes(Path.Combine(outside, "ScanDocument"), ScanAndSendTests.Tiff);
+            string[] folder = CreateFolder();
+
+            // A physical path that is not below the FTP path is neither read nor deleted.
+            Assert.Equal(500, LinkFileTransfer(outside, "ScanDocument").Key);
+            // Nor is a document name that leaves the job's folder.
+            Assert.Equal(500, LinkFileTransfer(folder[1], "../../" + Path.GetFileName(outside) + "/ScanDocument").Key);
+
+            Assert.True(File.Exists(Path.Combine(outside, "ScanDocument")));
+            Assert.True(Directory.Exists(folder[1]));
+            Directory.Delete(outside, true);
+        }
+
         [Fact]
         public void CreateFolderWithoutTheFtpPathIsAFault()
         {

@@ -101,6 +101,27 @@ namespace BackEnd.Tests
             Assert.DoesNotMatch("<input[^>]*checked", device.Get("fxCoverPage.aspx").Html);
         }
 
+        [Fact]
+        public void ScanErrorsAreShownOnTheErrorPage()
+        {
+            // A job flow that cannot be saved shows the scan page's message.
+            string jfs = Path.Combine(Root, "006_WelsaRix/src/JFS");
+            Directory.Move(jfs, jfs + ".away");
+            try
+            {
+                Device failed = Device.LoggedIn().Post("btnContinue", "txtRecpFax", "5550100");
+                Assert.Equal("An abnormal error occurred while creating Apeos JF SCLIPT.", failed.Text("messageLabel"));
+            }
+            finally
+            {
+                Directory.Move(jfs + ".away", jfs);
+            }
+
+            // The send page does not wait for a scan that was never stored.
+            Device device = Device.LoggedIn().Post("btnContinue", "txtRecpFax", "5550100").Get("fxConfirm.aspx");
+            Assert.StartsWith("Could not find file", device.Text("messageLabel"));
+        }
+
         /// <summary>Posts a SOAP 1.1 request; the HTTP status and the answer.</summary>
         internal static KeyValuePair<int, string> Soap(string url, string action, string body)
         {

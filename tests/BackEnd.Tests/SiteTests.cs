@@ -16,6 +16,15 @@ namespace BackEnd.Tests
         }
 
         [Fact]
+        public void UserWithoutACompanyNameIsTheSenderWithAnEmptyCompany()
+        {
+            Device device = Device.LoggedIn("tkato", "welcome");
+
+            Assert.Equal("Taro Kato", device.Value("txtSenderName"));
+            Assert.Equal("", device.Value("txtSenderComp"));
+        }
+
+        [Fact]
         public void WrongPasswordFails()
         {
             Device device = new Device().Get("login.aspx").Post("btnSubmit", "txtUN", "jsmith", "txtPwd", "wrong");

@@ -35,7 +35,12 @@ namespace WelsaRix.AP4
                 {
                     AttachDoc cDET = new AttachDoc();
                     cDET = Session["CP"] as AttachDoc;
-                    rbtCoverPage.Items.FindByValue(cDET.CoverPageID).Selected = true;
+                    // A chosen cover page that is no longer listed is not preselected.
+                    ListItem chosen = rbtCoverPage.Items.FindByValue(cDET.CoverPageID);
+                    if (chosen != null)
+                    {
+                        chosen.Selected = true;
+                    }
                 }
 
             }
@@ -109,8 +114,6 @@ namespace WelsaRix.AP4
                 rd.Close();
                 sqlConn.Close();
 
-                Session["cpList"] = coverpages;
-
             }
             catch (Exception exc)
             {
@@ -119,6 +122,8 @@ namespace WelsaRix.AP4
 
             finally
             {
+                // The list that is shown is the one a save picks from, even when loading stopped.
+                Session["cpList"] = coverpages;
                 sqlConn.Close();
             }
 

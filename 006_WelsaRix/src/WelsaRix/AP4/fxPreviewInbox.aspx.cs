@@ -41,7 +41,7 @@ namespace WelsaRix.AP4
 
             logger = new Log(Server.MapPath(""));
 
-            _messageID = Request.Params["MessageID"].ToString();
+            _messageID = Request.Params["MessageID"] ?? string.Empty;
             Session["MessageID"] = _messageID.ToString();
             lblState.Text = string.Empty;
 
@@ -223,7 +223,7 @@ namespace WelsaRix.AP4
 
             try
             {
-                var process = new Process
+                using (var process = new Process
                 {
                     StartInfo =
                         {
@@ -231,9 +231,13 @@ namespace WelsaRix.AP4
                             CreateNoWindow = true,
                             UseShellExecute = true
                         }
-                };
-
-                isPrintSuccess = process.Start();
+                })
+                {
+                    isPrintSuccess = process.Start();
+                    // The batch file and the document it prints are deleted once the print command
+                    // has run.
+                    process.WaitForExit();
+                }
             }
             catch (Exception ex)
             {
@@ -490,13 +494,13 @@ WHERE t.xMessageID  = @MessageID;";
                             message = "Unauthorized Destination";
                             break;
                     }
+
+                    txtCrDate.Text = rd["xCrDate"].ToString();
+                    txtStatus.Text = message;
+
+                    txtPageCount.Text = rd["xInitPageCount"].ToString();
+                    txtRemoteCSID.Text = rd["xRemoteCSID"].ToString();
                 }
-
-                txtCrDate.Text = rd["xCrDate"].ToString();
-                txtStatus.Text = message;
-
-                txtPageCount.Text = rd["xInitPageCount"].ToString();
-                txtRemoteCSID.Text = rd["xRemoteCSID"].ToString();
 
                 rd.Close();
             }
